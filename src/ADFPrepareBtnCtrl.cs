@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+using DYApiForUnity;
+using DYApiForUnity.MediaMovieInterface;
+using UnityEngine.UI;
+
+/// <summary>
+/// Debug button that writes the seconds spent waiting for the reward video into the "prep" text
+/// until the status becomes 1 or 2.
+/// </summary>
+public class ADFPrepareBtnCtrl : MonoBehaviour {
+
+	private float	f_time;
+
+	// Use this for initialization
+	void Start () {
+	}
+	public void PrepareBtnCtrl () 
+	{
+		f_time = 0.0f;
+		// Each press starts one more coroutine without stopping the last, so several may count at
+		// once.
+		StartCoroutine( ie_prepare() );
+	}
+	private IEnumerator ie_prepare()
+	{
+		GameObject obj = GameObject.Find( "prep" );
+		while(true)
+		{
+			f_time += Time.deltaTime;
+			obj.GetComponent<Text>().text = "" + f_time + "";
+			yield return null;
+			if( AdfuriManager.Instance.i_status == 1 ) { yield break; }
+			yield return null;
+			if( AdfuriManager.Instance.i_status == 2 ) { yield break; }
+		}
+	}
+
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+}

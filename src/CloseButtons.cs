@@ -215,14 +215,14 @@ public class CloseButtons : MonoBehaviour {
 			} else {
 				dl_URL = "https://itunes.apple.com/jp/app/gounopurinsu-lianno-ren-ti/id1043824178?l=ja&ls=1&mt=8";
 			}
-			SocialConnector.PostMessage (SocialConnector.ServiceType.twitter, makeTweetStr (nameNo) + "\n【垢のプリンス〜恋の人体錬成〜】"+dl_URL+" \n#垢プリ", "http://app.example/ \n", Application.persistentDataPath + "/tweet.png");
+			SocialConnector.PostMessage (SocialConnector.ServiceType.Twitter, makeTweetStr (nameNo) + "\n【垢のプリンス〜恋の人体錬成〜】"+dl_URL+" \n#垢プリ", "http://app.example/ \n", Application.persistentDataPath + "/tweet.png");
 		} else {
 			if (Application.platform == RuntimePlatform.Android) {
 				str_line = "＿人人人人人人人人人＿%0D%0A＞どうも、きみの垢です＜%0D%0A￣Y^Y^Y^ Y^Y^Y^ Y^￣%0D%0A┌(┌๑´o`๑)┐%0D%0A【垢と恋愛】垢のプリンス～恋の人体錬成～【育成ゲーム】%0D%0A https://play.google.com/store/apps/details?id=com.chip.akapuri #垢プリ";
 			} else {
 				str_line = "＿人人人人人人人人人＿\n＞どうも、きみの垢です＜\n￣Y^Y^Y^ Y^Y^Y^ Y^￣\n┌(┌๑´o`๑)┐\n【垢と恋愛】垢のプリンス～恋の人体錬成～【育成ゲーム】\n https://itunes.apple.com/jp/app/gounopurinsu-lianno-ren-ti/id1043824178?l=ja&ls=1&mt=8 #垢プリ";
 			}
-			SocialConnector.PostMessage (SocialConnector.ServiceType.line, str_line, string.Empty, string.Empty);
+			SocialConnector.PostMessage (SocialConnector.ServiceType.Line, str_line, string.Empty, string.Empty);
 		}
 
 

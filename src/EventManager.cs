@@ -599,12 +599,12 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 			if(b_1 && !b_2 && !b_3){	SingletonMonoBehaviour<DataManager>.Instance.i_chara = 1;	}
 			if(!b_1 && b_2 && !b_3){	SingletonMonoBehaviour<DataManager>.Instance.i_chara = 2;	}
 			if(!b_1 && !b_2 && b_3){SingletonMonoBehaviour<DataManager>.Instance.i_chara = 3;	}
-			SingletonMonoBehaviour<FadeManager>.Instance.FadeScene ("NovelScene",1f);
+			SingletonMonoBehaviour<FadeManager>.Instance.FadeScene ("NovelScene",1f,true);
 			SingletonMonoBehaviour<EventManager>.Instance.b_levelup = false;
 			yield break;
 		}
 		if(nowLv == 13){//	14以降Novelへ
-			SingletonMonoBehaviour<FadeManager>.Instance.FadeScene("NovelScene",1f);
+			SingletonMonoBehaviour<FadeManager>.Instance.FadeScene("NovelScene",1f,true);
 			SingletonMonoBehaviour<EventManager>.Instance.b_levelup = false;
 			yield break;
 		}else{

@@ -7,6 +7,13 @@ using UnityEngine.UI;
 /// </summary>
 public class DataManager : SingletonMonoBehaviour<DataManager> 
 {
+	//図鑑の状態 (Ai_Aka/Ai_Use: -1 未 → 1 NEW → 2 既読、Ai_Goh: 1 獲得 → 2 スタンプ済 → 3 既読)
+	public enum LIB_STATUS
+	{
+		NEW = 1,
+		MOVED = 2,
+	}
+
 	//ゲームシステム
 	
 	public bool b_timestop;					//時間停止フラグ

@@ -7,29 +7,6 @@ using System.Collections;
 /// </summary>
 public class QuestManager : SingletonMonoBehaviour<QuestManager>
 {
-    /// <summary>
-    /// Milestone thresholds. Tap and exercise counts must match exactly, while feed counts are
-    /// compared with &gt;=.
-    /// </summary>
-    public class Settings
-    {
-        public const int AkaTapCnt_1 = 5000;
-        public const int AkaTapCnt_2 = 15000;
-        public const int AkaTapCnt_3 = 30000;
-        public const int AkaTapCnt_4 = 40000;
-        public const int AkaTapCnt_5 = 50000;
-        public const int ExerciseCnt_1 = 20;
-        public const int ExerciseCnt_2 = 100;
-        public const int ExerciseCnt_3 = 200;
-        public const int ExerciseCnt_4 = 360;
-        public const int ExerciseCnt_5 = 600;
-        public const int EsaTapCnt_1 = 1000;
-        public const int EsaTapCnt_2 = 5000;
-        public const int EsaTapCnt_3 = 10000;
-        public const int EsaTapCnt_4 = 15000;
-        public const int EsaTapCnt_5 = 20000;
-
-    }
     public GameObject PopUp;
     public GameObject newPopUp1;
     public GameObject newPopUp2;

@@ -69,7 +69,7 @@ namespace Game.Tests
 			{
 				t.tag = "Touch";
 				t.AddComponent<CircleCollider2D>().isTrigger = true;
-				t.AddComponent(Type.GetType("TouchObjCtrl, Game") ?? typeof(Transform));
+				t.AddComponent<TouchObjCtrl>();
 			});
 		}
 

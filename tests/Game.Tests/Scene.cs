@@ -1,7 +1,8 @@
 // The tests' one helper: it does Unity's part of loading a scene, putting in the objects that a
 // scene or prefab of the game would hold (plain GameObjects with the project's components, the
 // names, tags and children that the code looks up, blank placeholder sprites), and starts each
-// test from an empty scene with its own PlayerPrefs folder.
+// test from an empty scene with its own PlayerPrefs folder. The first and title scenes are the
+// example's (example/Program.cs); each other scene has its part in a Scene.<Area>.cs file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +14,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public static class Scene
+	public static partial class Scene
 	{
 		static readonly Dictionary<string, Action> s_builders = new Dictionary<string, Action>();
 
@@ -25,11 +26,21 @@ namespace Game.Tests
 			UnityHost.Echo = false;
 			UnityHost.Reset(dataPath);
 			s_builders.Clear();
+			On("LogoScene", Program.FirstScene);
+			On("TopScene", Program.TopScene);
 			SceneManager.sceneLoaded += delegate(UnityEngine.SceneManagement.Scene s, LoadSceneMode m)
 			{
 				Action build;
 				if (s_builders.TryGetValue(s.name, out build)) build();
 			};
+			return dataPath;
+		}
+
+		/// <summary>A fresh start: the first scene with its persistent managers.</summary>
+		public static string Boot(string dataPath = null)
+		{
+			dataPath = Reset(dataPath);
+			UnityHost.LoadScene("LogoScene");
 			return dataPath;
 		}
 
@@ -55,23 +66,7 @@ namespace Game.Tests
 			return UnityHost.Prefab(root);
 		}
 
-		public static Sprite[] Sprites(string name, int count)
-		{
-			Sprite[] sprites = new Sprite[count];
-			for (int i = 0; i < count; i++) sprites[i] = UnityHost.BlankSprite(name + i, 64, 64);
-			return sprites;
-		}
-
-		/// <summary>The tap object that TouchManager spawns at the pointer.</summary>
-		public static GameObject TouchPrefab()
-		{
-			return Prefab("Touch", delegate(GameObject t)
-			{
-				t.tag = "Touch";
-				t.AddComponent<CircleCollider2D>().isTrigger = true;
-				t.AddComponent<TouchObjCtrl>();
-			});
-		}
+		public static Sprite[] Sprites(string name, int count) { return Program.Sprites(name, count); }
 
 		/// <summary>No message or coroutine of the game threw.</summary>
 		public static void NoErrors()

@@ -217,8 +217,9 @@ public class LibAkaListBtnCtrl : MonoBehaviour
         SingletonMonoBehaviour<LibraryManager>.Instance.i_index = thisNo;
         SingletonMonoBehaviour<LibraryManager>.Instance.i_chara = i_chara;
 
-        // This switch has no lasting effect: the i_level written here is always replaced just
-        // below. Only b_happy survives, and it is never reset for other levels.
+        // The cell's level is the story level, except that cells of levels 15-17 replay the
+        // non-happy stories of levels 12-14. b_happy is never reset for other levels.
+        SingletonMonoBehaviour<LibraryManager>.Instance.i_level = i_lv;
         switch (i_lv)
         {
             case 12:
@@ -244,7 +245,6 @@ public class LibAkaListBtnCtrl : MonoBehaviour
 
 
         // Reads the cell's current sprite, so a locked cell would pass its placeholder sprite.
-        SingletonMonoBehaviour<LibraryManager>.Instance.i_level = i_lv;
         SingletonMonoBehaviour<LibraryManager>.Instance.s_zoomSp = this.gameObject.transform.GetChild(1).GetComponent<Image>().sprite;
 
         // The preview is created at zero scale under FadeBlack, at the prefab's local position.

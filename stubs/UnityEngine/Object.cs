@@ -152,12 +152,16 @@ namespace UnityEngine
 				if (c is MonoBehaviour && !c.m_destroyed) UnityHost.Call((MonoBehaviour)c, methodName, true, value);
 		}
 
-		/// <summary>Active objects only; a name with '/' is a path down the hierarchy.</summary>
+		/// <summary>Active objects only; a name with '/' is a path down the hierarchy. Of several
+		/// with the name, the one made last is found, as a window's parts are found in Unity
+		/// before the like-named parts of the list rows made earlier (LibraryButtons.ie_LvExeK).</summary>
 		public static GameObject Find(string name)
 		{
 			bool fromRoot = name.StartsWith("/");
 			string[] path = name.TrimStart('/').Split('/');
-			foreach (GameObject go in UnityHost.Live())
+			List<GameObject> live = UnityHost.Live();
+			live.Reverse();
+			foreach (GameObject go in live)
 			{
 				if (!go.activeInHierarchy || go.name != path[0]) continue;
 				if (fromRoot && go.m_transform.m_parent != null) continue;

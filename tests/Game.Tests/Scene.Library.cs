@@ -1,0 +1,272 @@
+// The library's scenes as their scene files would hold them: the library menu, the three
+// collection books (their current views, or their older list views after LibListViews), the
+// level menu and its three point shops; plus the managers' prefab fields these scenes use.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Game.Tests
+{
+	public static partial class Scene
+	{
+		/// <summary>A fresh start with the library's scenes; a network (for the reward video)
+		/// if asked; one frame so the managers have started. Returns the save data.</summary>
+		public static DataManager LibBoot(bool net = false)
+		{
+			Boot();
+			if (net) UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+			EventManager ev = EventManager.Instance;
+			ev.g_mark = LibImg("mark");
+			ev.g_krkr = Prefab("kira", r => Obj("k", r));
+			On("LibMenuScene", LibMenu);
+			On("LibAkatarou", () => LibAka(false));
+			On("LibGohoubi", () => LibGoh(false));
+			On("LibUsemono", () => LibUse(false));
+			On("LvMenuScene", LvMenu);
+			On("LvFoodKind", () => LvShop(typeof(LvEsaKindBack), typeof(LvEsaKindListBtn), typeof(LvEsaKindCofirmBack),
+				"Name:i Price:t Esa:i", "Name:t Weight:t Price:t Esa:i", "BuyBtn"));
+			On("LvFoodSize", () => LvShop(typeof(LvEsaSizeBack), typeof(LvEsaSizeListBtn), typeof(LvEsaSizeCofirmBack),
+				"Btn/lock:i Main:t Level:t Price:t", "Name:t Price:t", "BuyBtn"));
+			On("LvExercise", () => LvShop(typeof(LvExeKindBack), typeof(LvExeKindListBtn), typeof(LvExeKindConfirmBack),
+				"Name:i Price:t Weight:t Esa_mask/Esa:i", "Name:t Weight:t Price:t ExeBG/Esa:i WinCloseBtn:i", "ExeKBuyBtn"));
+			UnityHost.Frame();
+			return DataManager.Instance;
+		}
+
+		/// <summary>The books as their list views.</summary>
+		public static void LibListViews()
+		{
+			On("LibAkatarou", () => LibAka(true));
+			On("LibGohoubi", () => LibGoh(true));
+			On("LibUsemono", () => LibUse(true));
+		}
+
+		/// <summary>Loads the scene and starts it.</summary>
+		public static void LibLoad(string scene)
+		{
+			UnityHost.LoadScene(scene);
+			UnityHost.Frame();
+		}
+
+		/// <summary>What a layout group does: Content's rows or pages side by side.</summary>
+		public static void LibSpread()
+		{
+			int i = 0;
+			foreach (Transform t in GameObject.Find("Content").transform) t.localPosition = new Vector3(1000 * i++, -1000, 0);
+		}
+
+		/// <summary>Presses a button that fades to another scene, and waits for it.</summary>
+		public static void LibGo(Action press, string scene)
+		{
+			press();
+			UnityHost.Run(0.7f);
+			Xunit.Assert.Equal(scene, Application.loadedLevelName);
+		}
+
+		public static LibraryButtons LibButton(string name) { return GameObject.Find(name).GetComponent<LibraryButtons>(); }
+
+		public static string LibText(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
+
+		/// <summary>The sound effect is playing.</summary>
+		public static bool LibSE(int n)
+		{
+			foreach (AudioSource a in (AudioSource[])typeof(SoundManager).GetField("seSources", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(SoundManager.Instance))
+				if (a.isPlaying && a.clip.name == "SE" + n) return true;
+			return false;
+		}
+
+		/// <summary>The help viewer's prefab (the room footer's CopyRightMenu): eight pages, one
+		/// 610 below the other, under "Scrollbar", the two arrows and the last page's button.</summary>
+		public static GameObject LibHelp()
+		{
+			return Prefab("CopyRightMenu", r =>
+			{
+				Of<Image>(Parts(r, "Scrollbar Button:i").transform.Find("Button").gameObject).enabled = false;
+				for (int i = 1; i <= 8; i++) At(Ui("Panel" + i, r.transform.Find("Scrollbar").gameObject), 0, -50 - 610 * (i - 1));
+				foreach (string a in new[] { "Left", "Right" })
+					At(Ui(a, r, typeof(Image), typeof(BoxCollider2D), typeof(copyPageCtrl)), a == "Left" ? -200 : 200, 0);
+			});
+		}
+
+		// ---------------------------------------------------------------- parts
+
+		static GameObject Ui(string name, GameObject parent, params Type[] c) { return Obj(name, parent ?? GameObject.Find("Canvas"), null, c); }
+		static GameObject At(GameObject go, float x, float y) { go.transform.localPosition = new Vector3(x, y, 0); return go; }
+		static GameObject Btn(string name, GameObject parent = null, string tag = null) { return Obj(name, parent ?? GameObject.Find("Canvas"), tag, typeof(Image), typeof(Button), typeof(LibraryButtons)); }
+		static GameObject LibImg(string name) { return Prefab(name, r => r.AddComponent<Image>()); }
+		static Sprite Blank(string name) { return UnityHost.BlankSprite(name, 64, 64); }
+		static T Of<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
+
+		/// <summary>Children by path ("a/b"), each ":t" with a Text, ":i" with an Image.</summary>
+		static GameObject Parts(GameObject r, string spec)
+		{
+			foreach (string p in spec.Split(' '))
+			{
+				string[] nt = p.Split(':'), path = nt[0].Split('/');
+				GameObject at = r ?? GameObject.Find("Canvas");
+				for (int i = 0; i < path.Length - 1; i++)
+				{
+					Transform t = at.transform.Find(path[i]);
+					at = t != null ? t.gameObject : Ui(path[i], at);
+				}
+				Ui(path[path.Length - 1], at, nt.Length < 2 ? new Type[0] : new[] { nt[1] == "t" ? typeof(Text) : typeof(Image) });
+			}
+			return r;
+		}
+
+		/// <summary>A book's frame: the back button and the completion labels.</summary>
+		static void LibBook()
+		{
+			Program.Common();
+			Btn("LibMenuBackButton");
+			Parts(null, "Complete:t Complete_:t");
+		}
+
+		static void LibMenu()
+		{
+			Program.Common();
+			Ui("LibMenuBack", null, typeof(LibMenuBackCtrl));
+			Parts(null, "LibUseIntro:t");
+			Of<Text>(GameObject.Find("LibUseIntro")).text = "よし子の部屋";
+			GameObject mark = LibImg("mark");
+			At(Btn("BtnLibAka"), 0, 0).AddComponent<BtnLibAkaCtrl>().g_mark = mark;
+			At(Btn("BtnLibUse"), 200, 0).AddComponent<BtnLibUseCtrl>().g_mark = mark;
+			At(Btn("BtnLibGoh"), 400, 0).AddComponent<BtnLibGohCtrl>().g_mark = mark;
+		}
+
+		/// <summary>The character book: the chart of characters c3 and c4 (buttons under their
+		/// level, each with its line), or the list of 40 cells in pages of four.</summary>
+		static void LibAka(bool list)
+		{
+			LibBook();
+			Ui("ScrollView", null, list ? typeof(ScrollRect) : typeof(LibAkaScrollCtrl));
+			GameObject zoom = Prefab("zoom", r =>
+			{
+				r.AddComponent<Image>(); r.AddComponent(list ? typeof(LibAkaZoomBackCtrl) : typeof(AkaZoomBackCtrl));
+				Parts(r, "ZoomBack/ZoomAka:i IntroText:t NameText:t NameImage:i");
+				Btn("ReplayBtn", r);
+			});
+			if (list)
+			{
+				Ui("Content", null);
+				GameObject page = Prefab("Page", r =>
+				{
+					string[] cells = { "TL", "TR", "BL", "BR" };
+					for (int i = 0; i < 4; i++)
+					{
+						GameObject c = At(Ui(cells[i], r, typeof(BoxCollider2D), typeof(LibAkaListBtnCtrl)), 200 * (i % 2), -200 * (i / 2));
+						Of<LibAkaListBtnCtrl>(Parts(c, "Frame Image" + i + ":i New")).zoomObj = zoom;
+					}
+				});
+				Of<LibAkaBackCtrl>(Ui("LibAkaBack", null, typeof(LibAkaBackCtrl))).g_LibPage = page;
+				return;
+			}
+			Ui("LibAkatarouBack", null, typeof(LibAkatarouBack));
+			GameObject mark = LibImg("NEW");
+			for (int n = 3; n <= 4; n++)
+			{
+				GameObject b = At(Ui("c" + n, Ui("Lv_" + n, null), typeof(Image), typeof(BoxCollider2D), typeof(LibAkaFlowBtnCtrl)), 200 * n, 300);
+				Parts(b, "aka:i"); Parts(null, "l_" + n + "/line/img:i");
+				LibAkaFlowBtnCtrl f = Of<LibAkaFlowBtnCtrl>(b);
+				f.zoom = zoom; f.mark = mark; f.s_image = Blank("on"); f.s_noimage = Blank("off");
+			}
+		}
+
+		/// <summary>The reward book: the room of rewards "1".."21", or the list of pages.</summary>
+		static void LibGoh(bool list)
+		{
+			LibBook();
+			GameObject zoom = Prefab("zoom", r => Parts(r, "Name:i Name/condition:t ZoomGohBack/ZoomGoh:i IntroBack/Introduction:t").AddComponent<LibGohZoomBack>());
+			if (list)
+			{
+				Ui("Content", null); Ui("ScrollView", null, typeof(ScrollRect));
+				Of<LibGohBack>(Ui("LibGohBack", null, typeof(LibGohBack))).g_LibPage = Prefab("page", r =>
+				{
+					Parts(r, "New goh:i Intro:t Name:t").AddComponent<BoxCollider2D>();
+					r.AddComponent<LibGohListBtn>().zoomObj = zoom;
+				});
+				return;
+			}
+			Ui("LibGohoubiBack", null, typeof(LibGohoubiBack));
+			GameObject mark = LibImg("New");
+			for (int i = 1; i <= 21; i++)
+			{
+				LibGohItemCtrl g = Of<LibGohItemCtrl>(At(Ui("" + i, null, typeof(Image), typeof(BoxCollider2D), typeof(LibGohItemCtrl)), 100 * i, 300));
+				g.zoomObj = zoom; g.mark = mark; g.s_makr = Blank("new");
+			}
+		}
+
+		/// <summary>The lost-item book: items "1".."20" with the first-visit talk, or the list.</summary>
+		static void LibUse(bool list)
+		{
+			LibBook();
+			if (list)
+			{
+				Ui("Content", null);
+				Of<LibUseBack>(Ui("LibUseBack", null, typeof(LibUseBack))).g_LibPage = Prefab("page", r =>
+					Parts(r, "New use:i Intro:t Name:t").AddComponent<BoxCollider2D>().gameObject.AddComponent<Image>());
+				return;
+			}
+			Ui("LibUseCloseBtn", null, typeof(Button));
+			GameObject zoom = Prefab("zoom", r =>
+			{
+				r.AddComponent<Image>(); r.AddComponent<LibUseZoomBack>();
+				Parts(r, "Name:i Panel/Introduction:t ZoomUseBack/img:i");
+			});
+			LibUsemonoBack u = Of<LibUsemonoBack>(Ui("LibUsemonoBack", null, typeof(LibUsemonoBack)));
+			u.zoomObj = zoom; u.g_tutrialtalk = Prefab("talk", r => Parts(r, "TalkText:t"));
+			GameObject mark = LibImg("New");
+			for (int i = 1; i <= 20; i++)
+			{
+				LibUseListBtn b = Of<LibUseListBtn>(At(Ui("" + i, null, typeof(BoxCollider2D), typeof(LibUseListBtn)), 100 * i, 300));
+				Parts(b.gameObject, "use:i");
+				b.zoomObj = zoom; b.mark = mark;
+			}
+		}
+
+		/// <summary>The level menu: the shops' buttons, and the ad character's prefab with its
+		/// points window.</summary>
+		static void LvMenu()
+		{
+			Program.Common();
+			Of<UIManager>(GameObject.Find("UIManager")).g_tutrial = Prefab("tutrial", r => { r.tag = "Tutrial"; Parts(r, "TalkText:t"); });
+			Obj("BackGround", GameObject.Find("Canvas"), "BackGround");
+			foreach (string b in new[] { "BtnEsaK", "BtnEsaS", "BtnExeK" }) Btn(b, null, "RoomBtns");
+			GameObject win = Prefab("GetPointWin", r =>
+			{
+				LvGetAPBackCtrl c = r.AddComponent<LvGetAPBackCtrl>();
+				c.As_points = Sprites("pt", 13);
+				c.g_moji = Prefab("moji", m => { m.AddComponent<Image>(); m.AddComponent<LayoutElement>(); });
+				Parts(r, "pointBack");
+				Ui("CloseBtn", r, typeof(Button), typeof(LvGetAPCloseCtrl));
+			});
+			Of<LvMenuBacck>(Ui("LvMenuBack", null, typeof(LvMenuBacck))).g_aka = Prefab("akatarou", r =>
+				Of<LibAkatarouCtrl>(Ui("tap", Ui("lvmenuaka", r, typeof(lvAkaMoveCtrl)), typeof(BoxCollider2D), typeof(LibAkatarouCtrl))).g_getwin = win);
+		}
+
+		/// <summary>A point shop: its back (on the rows "0".."9" in the scene for food kinds, or
+		/// making them from its row prefab), the rows with their parts and button, and the
+		/// confirm window with its parts and buy button.</summary>
+		static void LvShop(Type back, Type listBtn, Type confirm, string row, string conf, string buy)
+		{
+			Program.Common();
+			Parts(null, "AiPoint:t Content");
+			Btn("LvMenuBackButton");
+			GameObject win = Prefab("confirm", r => { r.tag = "ZoomObj"; Parts(r, conf).AddComponent(confirm); Btn(buy, r); });
+			Action<GameObject> make = r =>
+			{
+				GameObject b = Parts(r, "Btn:i " + row).transform.Find("Btn").gameObject;
+				b.AddComponent<BoxCollider2D>();
+				listBtn.GetField("ConfirmWin").SetValue(b.AddComponent(listBtn), win);
+				if (listBtn == typeof(LvEsaKindListBtn)) Of<LvEsaKindListBtn>(b).s_XXX = Blank("xxx");
+			};
+			Component backC = Ui("ShopBack", null).AddComponent(back);
+			if (back == typeof(LvEsaKindBack))
+			{
+				backC.gameObject.AddComponent<LvFoodKindSceneBack>();
+				for (int i = 0; i < 10; i++) make(At(Ui("" + i, null), 1000 * i, -1000));
+			}
+			else back.GetField(back == typeof(LvEsaSizeBack) ? "g_Parts" : "g_Part").SetValue(backC, Prefab("row", make));
+		}
+	}
+}

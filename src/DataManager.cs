@@ -1057,6 +1057,7 @@ public int i_PlusPoint;				//ポイントexe
 		
 		i_TimeCra = PlayerPrefs.GetInt("TimeCrash");
 		i_TimeCrad = PlayerPrefs.GetInt("TimeCrashed");
+		i_TimeFev = PlayerPrefs.GetInt("TimeFever");
 		i_TimeFevd = PlayerPrefs.GetInt("TimeFevered");
 		i_TimeExp = PlayerPrefs.GetInt("TimeExercise");
 		

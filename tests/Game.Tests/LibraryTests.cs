@@ -12,11 +12,12 @@ namespace Game.Tests
 		static void Away() { UnityHost.Tap(new Vector3(-5000, -5000, 0)); }
 
 		[Fact]
-		public void TheLibraryMenuMarksTheBooksWithNewsPutsInTheNameAndItsButtonsLoadTheBooks()
+		public void TheRoomMarksTheLibraryWhoseMenuMarksTheBooksWithNewsAndLoadsThem()
 		{
-			DataManager d = Scene.LibBoot();
-			d.t_name = "花子"; d.Ai_Aka[3] = 1; d.Ai_Use[2] = 2; d.Ai_Goh[4] = 2;
-			Scene.LibLoad("LibMenuScene");
+			Scene.LibInRoom(d => { d.t_name = "花子"; d.Ai_Aka[3] = 1; d.Ai_Use[2] = 2; d.Ai_Goh[4] = 2; });
+			UnityHost.Run(0.4f);
+			Assert.NotNull(GameObject.Find("BtnLibrary/mark"));
+			Scene.LibGo(() => Of<FooterButtons>("BtnLibrary").TapLibraryButton(), "LibMenuScene");
 			Assert.Equal("花子の部屋", Scene.LibText("LibUseIntro"));
 			Assert.NotNull(GameObject.Find("BtnLibAka/mark"));
 			Assert.Null(GameObject.Find("BtnLibUse/mark"));
@@ -25,6 +26,61 @@ namespace Game.Tests
 			Scene.LibGo(() => Scene.LibButton("BtnLibAka").LibAkaBtn(), "LibAkatarou"); back();
 			Scene.LibGo(() => Scene.LibButton("BtnLibGoh").LibGohBtn(), "LibGohoubi"); back();
 			Scene.LibGo(() => Scene.LibButton("BtnLibUse").LibUseBtn(), "LibUsemono"); back();
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void ReachedThresholdsGrantTheirRewardsThatPopUpOneAtATimeGetStampedAndSaved()
+		{
+			DataManager d = Scene.LibInRoom(p =>
+			{
+				p.i_level = 2; p.b_tweet = true; p.i_akaTap = Settings.AkaTapCnt_2;
+				p.i_esaGet = Settings.EsaTapCnt_2; p.i_exeCnt = Settings.ExerciseCnt_1;
+				for (int i = 0; i < 10; i++) p.Ab_Aka_x[i] = true;
+			});
+			Assert.Equal(new[] { 0, 1, 3, 7, 8, 12, 18 }, Enumerable.Range(0, 21).Where(i => d.Ai_Goh[i] == 1));
+			Assert.False(d.b_tweet);
+			Scene.RunUntil(() => d.Ai_Goh[0] == 2, 5);
+			Assert.NotNull(GameObject.Find("popup/STAMP"));
+			Assert.StartsWith("2,1,-1,1,", PlayerPrefs.GetString("Gohoubi"));
+			UnityHost.Run(3);
+			Assert.Equal(1, d.Ai_Goh[1]);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void AnAchievementGrantedOnceIsNotGrantedAgain()
+		{
+			DataManager d = Scene.LibInRoom(p => p.i_level = 2);
+			QuestManager.Instance.checkQuest();
+			Scene.RunUntil(() => d.Ai_Goh[0] == 2, 5);
+			QuestManager.Instance.checkQuest();
+			Assert.Equal(2, d.Ai_Goh[0]);
+			Assert.Single(UnityHost.Logs.Where(l => l.StartsWith("pop up is ready")));
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void TheMissionCardShowsTheStampsAndItsHelpTalksThroughOnce()
+		{
+			DataManager d = Scene.LibInRoom(p => p.Ai_Goh[3] = 2);
+			Scene.LibButton("BtnQuest").QuestShowBtn();
+			UnityHost.Frame();
+			Assert.True(Of<Image>("stampwin/4/stamp").enabled);
+			Assert.False(Of<Image>("stampwin/5/stamp").enabled);
+			Assert.True(d.b_timestop);
+			Scene.LibButton("HelpBtn").QuestHelpBtn();
+			Assert.False(d.b_MissionFirst);
+			Assert.StartsWith("Akaよ", Scene.LibText("TalkText"));
+			Assert.False(Of<Button>("HelpBtn").interactable);
+			Assert.Equal(Color.gray, Of<Image>("stampwin/4/stamp").color);
+			for (int i = 0; i < 8; i++) Away();
+			Assert.StartsWith("部屋を", Scene.LibText("TalkText"));
+			Away();
+			UnityHost.Frame();
+			Assert.Null(GameObject.Find("QuestTalk"));
+			Assert.True(Of<Button>("HelpBtn").interactable);
+			Assert.Equal(Color.white, Of<Image>("stampwin/4/stamp").color);
 			Scene.NoErrors();
 		}
 

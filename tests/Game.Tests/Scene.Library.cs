@@ -33,6 +33,34 @@ namespace Game.Tests
 			return DataManager.Instance;
 		}
 
+		/// <summary>Boots with a named pet, lets the test set the saved state, saves it and
+		/// enters the room with the library's parts (LibRoom).</summary>
+		public static DataManager LibInRoom(Action<DataManager> pet)
+		{
+			DataManager d = LibBoot();
+			d.t_name = "Aka"; d.b_named = true;
+			pet(d);
+			d.SaveData();
+			On("RoomScene", LibRoom);
+			LibLoad("RoomScene");
+			return d;
+		}
+
+		/// <summary>The room (Scene.Room.cs) and what it holds for the library: the library
+		/// button's mark check, and the mission card's button with the card (the achievements
+		/// "1".."20" with their stamps, the help button with the guide's talk).</summary>
+		public static void LibRoom()
+		{
+			RoomScene();
+			GameObject.Find("BtnLibrary").AddComponent<BtnLibraryCtrl>();
+			Of<LibraryButtons>(At(Btn("BtnQuest"), 240, 450)).g_stampcard = Prefab("stampcard", r =>
+			{
+				r.AddComponent<Image>(); r.AddComponent<GohGetWinBackCtrl>();
+				for (int i = 1; i <= 20; i++) Obj("stamp", Ui("" + i, r, typeof(Image)), "stamps", typeof(Image)).GetComponent<Image>().enabled = false;
+				Of<LibraryButtons>(Btn("HelpBtn", r)).g_questTalk = Prefab("QuestTalk", t => Parts(t, "TalkText:t"));
+			});
+		}
+
 		/// <summary>The books as their list views.</summary>
 		public static void LibListViews()
 		{
@@ -91,7 +119,6 @@ namespace Game.Tests
 		// ---------------------------------------------------------------- parts
 
 		static GameObject Ui(string name, GameObject parent, params Type[] c) { return Obj(name, parent ?? GameObject.Find("Canvas"), null, c); }
-		static GameObject At(GameObject go, float x, float y) { go.transform.localPosition = new Vector3(x, y, 0); return go; }
 		static GameObject Btn(string name, GameObject parent = null, string tag = null) { return Obj(name, parent ?? GameObject.Find("Canvas"), tag, typeof(Image), typeof(Button), typeof(LibraryButtons)); }
 		static GameObject LibImg(string name) { return Prefab(name, r => r.AddComponent<Image>()); }
 		static Sprite Blank(string name) { return UnityHost.BlankSprite(name, 64, 64); }

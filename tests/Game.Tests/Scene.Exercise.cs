@@ -10,17 +10,32 @@ namespace Game.Tests
 	{
 		static readonly Type[] ExBtn = { typeof(Image), typeof(Button) };
 
-		/// <summary>A fresh start that fills ExerciseScene when the game loads it.</summary>
-		public static void BootExercise()
+		/// <summary>Enters the room as Scene.Room does (a named pet whose saved state the test
+		/// sets), with the network on where a reward video is to be prepared at the start, and the
+		/// exercise's parts: the footer button's menu window and zero-charge watcher, and
+		/// ExerciseScene.</summary>
+		public static void ExerciseRoom(Action<DataManager> pet, bool network = false)
 		{
 			Boot();
+			if (network) UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+			UnityHost.Frame();
+			DataManager d = DataManager.Instance;
+			d.t_name = "Aka";
+			d.b_named = true;
+			pet(d);
+			d.SaveData();
 			On("ExerciseScene", ExerciseScene);
-			// The first scene's inspector value for the result's star burst.
-			EventManager.Instance.g_star = Prefab("Star", delegate(GameObject s)
+			On("RoomScene", delegate
 			{
-				foreach (Type t in new[] { typeof(Image), typeof(Rigidbody2D), typeof(StarCtrl) }) s.AddComponent(t);
-				Obj("Shine", s, null, typeof(Image));
+				RoomScene();
+				GameObject btn = GameObject.Find("BtnExercise");
+				FooterButtons f = btn.GetComponent<FooterButtons>();
+				f.ExerciseMenu = ExerciseMenu();
+				f.s_ExeAdBtn = UnityHost.BlankSprite("s_ExeAdBtn", 64, 64);
+				btn.AddComponent<BtnExerciseCtrl>();
 			});
+			UnityHost.LoadScene("RoomScene");
+			UnityHost.Frame();
 		}
 
 		static void ExerciseScene()
@@ -49,7 +64,7 @@ namespace Game.Tests
 		/// <summary>The menu window the footer's exercise button opens (FooterButtons.ExerciseMenu):
 		/// the do button with the points mark, the buy button with its layout (ExePBuyBtnCtrl),
 		/// both close buttons and the time to the next point.</summary>
-		public static GameObject ExerciseMenu()
+		static GameObject ExerciseMenu()
 		{
 			return Prefab("ExerciseMenu", delegate(GameObject m)
 			{

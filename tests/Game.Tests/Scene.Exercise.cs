@@ -11,9 +11,9 @@ namespace Game.Tests
 		static readonly Type[] ExBtn = { typeof(Image), typeof(Button) };
 
 		/// <summary>Enters the room as Scene.Room does (a named pet whose saved state the test
-		/// sets), with the network on where a reward video is to be prepared at the start, and the
-		/// exercise's parts: the footer button's menu window and zero-charge watcher, and
-		/// ExerciseScene.</summary>
+		/// sets), with the exercise's parts: the footer button's menu window and zero-charge watcher
+		/// (BtnExerciseCtrl), and ExerciseScene. Not through Scene.Room, because the network must be
+		/// on before the managers start for AdfuriManager to get a reward video ready.</summary>
 		public static void ExerciseRoom(Action<DataManager> pet, bool network = false)
 		{
 			Boot();

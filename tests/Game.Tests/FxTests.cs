@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using NendUnityPlugin.AD;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,19 +10,13 @@ namespace Game.Tests
 {
 	public class FxTests
 	{
+		static DataManager Data { get { return DataManager.Instance; } }
 		static GameObject Find(string name) { return GameObject.Find(name); }
 		static Color Tint(string name) { return Find(name).GetComponent<Image>().color; }
 		static string Parent(string name) { return Find(name).transform.parent.name; }
 		static string Says(string name) { return Find(name).GetComponent<Text>().text; }
 		static Vector3 Pos(string name) { return Find(name).transform.localPosition; }
 		static Vector3 Size(string name) { return Find(name).transform.localScale; }
-
-		static GameObject Spawn(GameObject prefab, string parent)
-		{
-			GameObject go = (GameObject)Object.Instantiate(prefab);
-			go.transform.SetParent(Find(parent).transform, false);
-			return go;
-		}
 
 		// ------------------------------------------------------------ fades and overlays
 
@@ -65,7 +60,7 @@ namespace Game.Tests
 		[Fact]
 		public void TheGreyOverlayAndTheImageFadeShareOneFadeBlackThatBlackOffAndAFadeOutRemove()
 		{
-			Scene.Fx(c => Scene.Ui("Item", c));
+			Scene.Fx(c => { });
 			FadeManager fade = FadeManager.Instance;
 			fade.GlayON();
 			Assert.Equal(new Color(0, 0, 0, 0.4f), Tint("FadeBlack"));
@@ -311,7 +306,7 @@ namespace Game.Tests
 		public void AStarTakesAColourSpinsFadesAndRemovesItself()
 		{
 			Scene.Fx(c => { });
-			GameObject star = Spawn(Scene.UiPrefab("Star", new[] { typeof(Rigidbody2D), typeof(StarCtrl) }), "Canvas");
+			GameObject star = (GameObject)Object.Instantiate(Scene.UiPrefab("Star", new[] { typeof(Rigidbody2D), typeof(StarCtrl) }));
 			Image glow = star.transform.GetChild(0).GetComponent<Image>();
 			UnityHost.Run(0.5f);
 			Assert.Contains(glow.color.b, new[] { 0.2f, 0.9411765f, 0.94509804f });
@@ -351,6 +346,21 @@ namespace Game.Tests
 			Scene.NoErrors();
 		}
 
+		[Fact]
+		public void TappingTheBlinkMarkAdvancesTheTalk()
+		{
+			Scene.Boot();
+			Scene.On("NovelScene", Scene.BlinkNovel);
+			Data.i_chara = 0; Data.i_level = 1;
+			UnityHost.LoadScene("NovelScene");
+			UnityHost.Frame();
+			NovelTextCtrl novel = Find("TalkBack").GetComponent<NovelTextCtrl>();
+			int first = novel.touchCounter;
+			for (int i = 0; i < 5 && novel.touchCounter == first; i++) UnityHost.TapOn(Find("BlinkMark"));
+			Assert.Equal(first + 1, novel.touchCounter);
+			Scene.NoErrors();
+		}
+
 		// ------------------------------------------------------------ debug keys
 
 		[Fact]
@@ -371,6 +381,109 @@ namespace Game.Tests
 			Assert.Null(Find("gohoubi"));
 			Assert.Equal("BtnLibrary", Parent("gohMark(Clone)"));
 			Assert.Equal(Vector3.one, Size("gohMark(Clone)"));
+			Scene.NoErrors();
+		}
+
+		// ------------------------------------------------------------ debug keys and test menu in the room
+
+		[Fact]
+		public void RoomDebugKeysFeedTheGaugeItsReadoutSaysSoSetTheTimersAndLeaveForTheTitle()
+		{
+			Scene.Room();
+			UnityHost.KeyDown(KeyCode.Alpha0);
+			UnityHost.Run(0.1f);
+			UnityHost.KeyUp(KeyCode.Alpha0);
+			UnityHost.Frame();
+			Assert.Equal(30f, Data.f_weight);
+			Assert.Equal("30.0g", Says("WeightTxt"));
+			Assert.Equal("残り:0g", Says("Percentage"));
+			Assert.False(EventManager.Instance.b_levelup);
+
+			Data.b_timestop = true;	// the clock runs on the wall clock's seconds
+			UnityHost.PressKey(KeyCode.Alpha4);
+			Assert.Equal(29 * 60, Data.i_TimeCra);
+			UnityHost.PressKey(KeyCode.Alpha3);
+			Assert.Equal(3601, Data.i_TimeFev);
+			UnityHost.PressKey(KeyCode.Alpha5);
+			Assert.Equal("TopScene", Application.loadedLevelName);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void RoomDebugKeysStartTheLevelUpTheQuestPopupsAndTheFever()
+		{
+			Scene.Room(d => d.i_level = 1);
+			UnityHost.PressKey(KeyCode.Alpha1);
+			Assert.Equal(17f, Data.f_weight);
+			Assert.True(EventManager.Instance.b_levelup);
+			Scene.RunUntil(() => Find("LvupWin") != null);
+			Scene.NoErrors();
+
+			Scene.Room();
+			UnityHost.PressKey(KeyCode.Alpha2);
+			Scene.RunUntil(() => Data.Ai_Goh[0] == 2);
+			Scene.NoErrors();
+
+			Scene.Room();
+			UnityHost.PressKey(KeyCode.Alpha6);
+			Assert.True(EventManager.Instance.b_fever);
+			Assert.Equal("FadeBack", Parent("FadeImage"));
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void TheTestMenuOpensOnceItsButtonsSetTheCountersAndTheResetStartsOverAtTheTitle()
+		{
+			Scene.Room(d => { d.i_point = 5; d.i_esaGet = 237; });
+			FooterButtons menu = Scene.TestMenu();
+			menu.TEST_Menushow();
+			menu.TEST_Menushow();
+			UnityHost.Frame();
+			Assert.Equal("Canvas", Parent("TESTMENU"));
+			Assert.Single(Find("Canvas").transform.Cast<Transform>(), t => t.name == "TESTMENU");
+			menu.TapBuyButton();
+			Assert.Equal(105, Data.i_point);
+			menu.TEST_CrashBtnCtrl();
+			Assert.Equal(299, Data.i_esaGet);
+			Data.i_esaGet = 300;
+			menu.TEST_CrashBtnCtrl();
+			Assert.Equal(399, Data.i_esaGet);
+			menu.TEST_LevelUpNearBtnCtrl();
+			Assert.Equal(1.5f, Data.f_weight);
+			menu.TEST_LevelupBtnCtrl();
+			Assert.Equal(2f, Data.f_weight);
+			Assert.True(EventManager.Instance.b_levelup);
+			menu.TEST_FeverBtnCtrl();
+			Assert.True(EventManager.Instance.b_haiFlow);
+			menu.TEST_LoginBonusBtnCtrl();
+			Assert.NotNull(Find("HOLLCAKE"));
+			menu.TEST_CloseMenuBtnCtrl();
+			UnityHost.Frame();
+			Assert.Null(Find("TESTMENU"));
+
+			menu.TestResetBtn();
+			Assert.Equal("Canvas", Parent("RESET"));
+			Assert.Equal(8, TouchManager.Instance.i_Layer);
+			Assert.False(Find("BtnExercise").GetComponent<Button>().interactable);
+			Data.SaveData();
+			menu.TESTResetBtn2();
+			Assert.Equal(0, PlayerPrefs.GetInt("Point"));
+			Assert.Equal(0, Data.i_point);
+			Assert.Equal(0, TouchManager.Instance.i_Layer);
+			UnityHost.Run(0.7f);
+			Assert.Equal("TopScene", Application.loadedLevelName);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void KeyFourEatsTheLoginCakeLikeATap()
+		{
+			Scene.Room(d => { PlayerPrefs.SetString("FIRST", DateTime.Now.AddDays(-2).Ticks.ToString()); d.i_point = 50; });
+			GameObject cake = Find("HOLLCAKE");
+			UnityHost.PressKey(KeyCode.Alpha4);
+			Scene.RunUntil(() => cake == null);
+			Assert.Equal(150, Data.i_point);
+			Assert.Equal(0.25f, Data.f_weight, 4);
 			Scene.NoErrors();
 		}
 	}

@@ -152,5 +152,24 @@ namespace Game.Tests
 			t.g_UseWin = UiPrefab("UseWin", new[] { typeof(Animator) });
 			t.g_mark = UiPrefab("gohMark", None);
 		}
+
+		/// <summary>In the room: the test menu and the reset confirm on the footer button that
+		/// opens them, as its inspector holds them.</summary>
+		public static FooterButtons TestMenu()
+		{
+			FooterButtons f = GameObject.Find("BtnCopyRight").GetComponent<FooterButtons>();
+			f.g_TESTMENU = UiPrefab("TestMenu", None);
+			f.RevShaConfirmMenu = UiPrefab("RevSha", None);
+			return f;
+		}
+
+		/// <summary>The story scene with a blink mark that takes taps (BlinkTapCtrl on a trigger).</summary>
+		public static void BlinkNovel()
+		{
+			StoryNovel();
+			GameObject mark = GameObject.Find("BlinkMark");
+			mark.AddComponent<BoxCollider2D>().isTrigger = true;
+			mark.AddComponent<BlinkTapCtrl>();
+		}
 	}
 }

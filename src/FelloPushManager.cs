@@ -53,9 +53,9 @@ public class FelloPushManager : SingletonMonoBehaviour<FelloPushManager>
             }
 
             int i_excp = SingletonMonoBehaviour<DataManager>.Instance.i_ExcPoint;
-            // Remaining time is i_TimeExp plus one hour for each missing point beyond the next.
-            // With 1 point and 600 s left that is 600 + 2 × 3600 = 7800 s.
-            int i_time = SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp + (3 - i_excp) * 3600;
+            // Remaining time is i_TimeExp, the countdown to the next point, plus one hour for each
+            // missing point after it. With 1 point and 600 s left that is 600 + 1 × 3600 = 4200 s.
+            int i_time = SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp + (2 - i_excp) * 3600;
 
             FelloPush felloPush = gameObject.GetComponent<FelloPush>();
 

@@ -69,7 +69,7 @@ public class MessageController : MonoBehaviour
     /// rejected, and CloseView is the way back.
     /// </summary>
     public void OpenView(int index) {
-        if (index <= 0 || index > viewStates.Count) {
+        if (index <= 0 || index > viewStates.Count - 1) {
             throw new ArgumentException("view index out of range", "index");
         }
         

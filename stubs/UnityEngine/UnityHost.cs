@@ -60,6 +60,7 @@ namespace UnityEngine
 			Input.s_touches = new Touch[0];
 			Input.s_mousePosition = Vector3.zero;
 			Application.s_dataPath = dataPath;
+			Directory.CreateDirectory(dataPath);	// Unity's persistentDataPath always exists
 			PlayerPrefs.Forget();
 			Application.s_loadedLevelName = "";
 			Application.s_pendingLevel = null;

@@ -1,7 +1,8 @@
-// What the scenes hold for sharing, the ad/purchase/push SDKs and their test screens: the inbox
-// (MessageController with its launcher, list, detail and row prefab), the buy menu "BuyMenuBack"
-// with its buttons and confirm prefab, the share and select windows, the SDK test screen. Each is
-// put into the scene that is loaded, under its Canvas.
+// What the scenes hold for sharing, the ad/purchase/push SDKs and their test screens: the room's
+// SDK parts (SdkRoom: the share, review and level-up share windows, the fever offer button), the
+// inbox (MessageController with its launcher, list, detail and row prefab), the buy menu
+// "BuyMenuBack" with its buttons and confirm prefab, a library card's share button, the SDK test
+// screen. Those not tied to a scene are put into the running scene, under its Canvas.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,6 +19,37 @@ namespace Game.Tests
 			UnityHost.SetPlatform(platform);
 			UnityHost.Frame();
 			return path;
+		}
+
+		/// <summary>Enters the room as Scene.Room does (a named pet whose saved state the test sets),
+		/// but with the host's network and platform set before the managers start (AdfuriManager
+		/// readies a reward video only then), and with the SDK's parts of the room: the footer's
+		/// share and review windows, the fever offer "BtnFevAd", the level-up share window
+		/// holding the select window.</summary>
+		public static void SdkRoom(Action<DataManager> pet = null, NetworkReachability net = NetworkReachability.ReachableViaLocalAreaNetwork, RuntimePlatform platform = RuntimePlatform.Android)
+		{
+			BootSdk(net, platform);
+			DataManager d = DataManager.Instance;
+			d.t_name = "Aka";
+			d.b_named = true;
+			if (pet != null) pet(d);
+			d.SaveData();
+			On("RoomScene", delegate
+			{
+				RoomScene();
+				GameObject select = SdkShareWindow(typeof(CloseButtons));
+				EventManager.Instance.g_LvupTweetWin = Prefab("LvupTweetWin", delegate(GameObject g)
+				{
+					Window(g);
+					SdkUi("ShareBtn", g, typeof(Button), typeof(CloseButtons)).GetComponent<CloseButtons>().g_shareSltWin = select;
+				});
+				FooterButtons footer = GameObject.Find("BtnCopyRight").GetComponent<FooterButtons>();
+				footer.ShareWin = footer.RevShaConfirmMenu = SdkShareWindow(typeof(LibraryButtons));
+				UIManager.Instance.s_reviewCap = UnityHost.BlankSprite("s_reviewCap", 64, 64);
+				SdkUi("BtnFevAd", GameObject.Find("Footer"), typeof(Button), typeof(BtnFevAdCtrl));
+			});
+			UnityHost.LoadScene("RoomScene");
+			UnityHost.Frame();
 		}
 
 		/// <summary>Puts objects into the running scene, under its Canvas.</summary>
@@ -98,7 +130,9 @@ namespace Game.Tests
 			return shop;
 		}
 
-		/// <summary>The share window (TwiBtn, LINEBtn) with the given button script.</summary>
+		/// <summary>A share window: its question and title, the share buttons SHARE (renamed REVIEW
+		/// for the review), TwiBtn and LINEBtn with the given script (LibraryButtons with the close
+		/// sprite that the review gives NOBtn), and NOBtn.</summary>
 		public static GameObject SdkShareWindow(Type buttons)
 		{
 			return Prefab("ShareWin", delegate(GameObject w)
@@ -106,8 +140,11 @@ namespace Game.Tests
 				w.AddComponent<Image>();
 				Obj("Question", w, null, typeof(Text));
 				SdkUi("Title", w);
-				SdkUi("TwiBtn", w, typeof(Button), buttons);
-				SdkUi("LINEBtn", w, typeof(Button), buttons);
+				foreach (string b in new[] { "SHARE", "TwiBtn", "LINEBtn" })
+				{
+					LibraryButtons l = SdkUi(b, w, typeof(Button), buttons).GetComponent<LibraryButtons>();
+					if (l != null) l.s_BtnRevClose = UnityHost.BlankSprite("s_BtnRevClose", 64, 64);
+				}
 				SdkUi("NOBtn", w, typeof(Button), typeof(CloseButtons));
 			});
 		}

@@ -59,36 +59,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void AfterTwoHoursWithAReadyVideoTheFeverOfferIsFlagged()
-		{
-			Scene.BootSdk();
-			Data.i_FevAD = 7199;
-			RealSecond(() => Events.b_FeverAdShow);
-			Assert.True(Events.b_FeverAdShow);
-			Scene.NoErrors();
-		}
-
-		[Fact]
-		public void AFailedVideoGrantsNoFever()
-		{
-			Scene.BootSdk(NetworkReachability.NotReachable, RuntimePlatform.IPhonePlayer);
-			Assert.Equal(5, Adfuri.i_status);
-			Events.b_FeverAdShow = true;
-			Data.i_FevAD = 7200;
-			Banner.Hide();
-			BtnFevAdCtrl button = null;
-			Scene.SdkAdd(c => button = Scene.SdkUi("BtnFevAd", c, typeof(Button), typeof(BtnFevAdCtrl)).GetComponent<BtnFevAdCtrl>());
-			button.FevAdStartBtn();
-			UnityHost.Run(0.5f);
-			Assert.True(Events.b_FeverAdShow);
-			Assert.Equal(7200, Data.i_FevAD);
-			Assert.False(Events.b_haiFlow);
-			Assert.True(Banner.IsShown);
-			Assert.False(Logged("再生開始"));
-			Scene.NoErrors();
-		}
-
-		[Fact]
 		public void TheBannerShowsHidesAndMovesAndTheInterstitialLoadsAndShows()
 		{
 			Scene.BootSdk();
@@ -152,51 +122,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void BuyingPointsOpensTheStoreAndClosingCreditsEachBoughtPackAndSaves()
-		{
-			string path = Scene.BootSdk();
-			BuyPointButtons shop = Scene.PointShop();
-			shop.ShowBuyMenuBack();
-			GameObject menu = GameObject.Find("Canvas/BuyMenuBack");
-			menu.transform.Find("StoreBtn").GetComponent<BuyPointButtons>().buyBtnAndCtrl();
-			Assert.True(Logged("purchase view opened"));
-			menu.transform.Find("Btn2").GetComponent<BuyPointButtons>().buyBtnCtrl();
-			Assert.Equal(70000, Data.i_BuyPoint);
-			Assert.Equal("70,000APを\n360円で購入しますか？", Text("BuyMenuBack/buyconfirm/intro"));
-
-			AppC.SetItemCount(Settings.STORE_ID.E360, 2);
-			AppC.AddItemCount(Settings.STORE_ID.E2400, 1);
-			AppC.SetItemCount(Settings.STORE_ID.E120E, 1);
-			Data.i_ExcPoint = 0;
-			menu.transform.Find("CloseBtn").GetComponent<CloseButtons>().CloseBuyConfirm();
-			Assert.Equal(2 * 70000 + 500000, Data.i_point);
-			Assert.Equal(3, Data.i_ExcPoint);
-			Assert.Equal(0, AppC.GetConsumableItemCount(Settings.STORE_ID.E360) + AppC.GetConsumableItemCount(Settings.STORE_ID.E2400));
-			UnityHost.Frame();
-			Assert.Null(GameObject.Find("BuyMenuBack"));
-			Scene.NoErrors();
-
-			Scene.Boot(path);
-			Assert.Equal(640000, Data.i_point);
-		}
-
-		[Fact]
-		public void UnpaidThePurchaseViewBuysNothingAndClosingCreditsNothing()
-		{
-			Scene.BootSdk();
-			Scene.PointShop().ShowBuyMenuBack();
-			Transform menu = GameObject.Find("BuyMenuBack").transform;
-			menu.Find("Btn1").GetComponent<BuyPointButtons>().buyBtnCtrl();
-			menu.Find("buyconfirm/YesBtn").GetComponent<BuyPointButtons>().BuyYESBtn();
-			menu.Find("StoreBtn").GetComponent<BuyPointButtons>().buyBtnAndCtrl();
-			Data.i_ExcPoint = 1;
-			menu.Find("CloseBtn").GetComponent<CloseButtons>().CloseBuyConfirm();
-			Assert.Equal(0, Data.i_point);
-			Assert.Equal(1, Data.i_ExcPoint);
-			Scene.NoErrors();
-		}
-
-		[Fact]
 		public void PausingShortOfFullExercisePointsSchedulesTheNoticeForWhenTheyAreFull()
 		{
 			Scene.BootSdk();
@@ -210,6 +135,190 @@ namespace Game.Tests
 			FelloPush.Notification n = Assert.Single(push.Scheduled);
 			Assert.Equal("excp_max", n.identifier);
 			Assert.InRange((n.fireDate - DateTime.Now).TotalSeconds, 4190, 4200);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void AfterTwoHoursTheFeverOfferPlaysTheVideoAndSendsTheFlowingObject()
+		{
+			Scene.SdkRoom(d =>
+			{
+				d.i_FevAD = 7199;
+				RealSecond(() => Events.b_FeverAdShow);
+			});
+			Image offer = Scene.SdkGet<Image>("BtnFevAd");
+			Assert.True(offer.enabled);
+			offer.GetComponent<BtnFevAdCtrl>().FevAdStartBtn();
+			UnityHost.Run(0.2f);
+			Assert.True(Logged("MOVIE:movie_reward:再生開始"));
+			Assert.NotNull(GameObject.Find("BackGround/HAISUIKOU"));
+			Assert.True(!Events.b_FeverAdShow && Data.i_FevAD == 0 && !offer.enabled);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void AFailedVideoGrantsNoFever()
+		{
+			Scene.SdkRoom(d => { Events.b_FeverAdShow = true; d.i_FevAD = 7200; }, NetworkReachability.NotReachable, RuntimePlatform.IPhonePlayer);
+			Assert.Equal(5, Adfuri.i_status);
+			Banner.Hide();
+			Scene.SdkGet<BtnFevAdCtrl>("BtnFevAd").FevAdStartBtn();
+			UnityHost.Run(0.5f);
+			Assert.True(Events.b_FeverAdShow);
+			Assert.Equal(7200, Data.i_FevAD);
+			Assert.Null(GameObject.Find("HAISUIKOU"));
+			Assert.True(Banner.IsShown);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void OnIosTheFeverOfferWindowWaitsForTheVideoToEndBeforeTheFlowingObject()
+		{
+			Scene.SdkRoom(null, platform: RuntimePlatform.IPhonePlayer);
+			LibraryButtons ok = null;
+			Scene.SdkAdd(c => ok = Scene.SdkUi("OKBtn", Scene.SdkUi("FevAdConfirm", c), typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>());
+			ok.FevAdStartBtn();
+			UnityHost.Frame();
+			UnityHost.Frame();
+			Assert.False(Banner.IsShown);
+			Assert.Null(GameObject.Find("HAISUIKOU"));
+			UnityHost.Run(0.2f);
+			Assert.NotNull(GameObject.Find("HAISUIKOU"));
+			Assert.Null(GameObject.Find("FevAdConfirm"));
+			Assert.True(Banner.IsShown);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void InTheRoomTheInterstitialShowsOnResumeAndEveryFewMinutesButNotAfterSharing()
+		{
+			Scene.SdkRoom();
+			int shown = Shown;
+			UnityHost.Seed(1);
+			for (int i = 0; i < 4; i++) { UnityHost.Pause(true); UnityHost.Pause(false); }
+			Assert.True(Shown > shown);
+			shown = Shown;
+			Events.b_share = true;
+			UnityHost.Pause(true);
+			UnityHost.Pause(false);
+			Assert.Equal(shown, Shown);
+			Assert.False(Events.b_share);
+			Data.i_ShowAD = 211;
+			Scene.RunUntil(() => Data.i_ShowAD < 211, 2f);
+			Assert.Equal(shown + 1, Shown);
+			Scene.NoErrors();
+		}
+
+		static Transform OpenShop()
+		{
+			Scene.PointShop().ShowBuyMenuBack();
+			return GameObject.Find("Canvas/BuyMenuBack").transform;
+		}
+
+		static T In<T>(Transform t, string path) { return t.Find(path).GetComponent<T>(); }
+
+		[Fact]
+		public void BoughtPacksAreCreditedOnLeavingForTheStoreOrClosingTheMenuAndSaved()
+		{
+			Scene.SdkRoom();
+			string path = Application.persistentDataPath;
+			Transform menu = OpenShop();
+			In<BuyPointButtons>(menu, "Btn2").buyBtnCtrl();
+			Assert.Equal(70000, Data.i_BuyPoint);
+			Assert.Equal("70,000APを\n360円で購入しますか？", Text("BuyMenuBack/buyconfirm/intro"));
+			In<BuyPointButtons>(menu, "StoreBtn").buyBtnAndCtrl();
+			Assert.True(Logged("purchase view opened"));
+			AppC.SetItemCount(Settings.STORE_ID.E360, 2);
+			int shown = Shown;
+			UnityHost.Seed(1);
+			UnityHost.Pause(true);
+			Assert.Equal(140000, Data.i_point);
+			Assert.Equal(0, AppC.GetConsumableItemCount(Settings.STORE_ID.E360));
+			UnityHost.Pause(false);
+			Assert.Equal(shown, Shown);
+
+			AppC.AddItemCount(Settings.STORE_ID.E2400, 1);
+			AppC.SetItemCount(Settings.STORE_ID.E120E, 1);
+			Data.i_ExcPoint = 0;
+			In<CloseButtons>(menu, "CloseBtn").CloseBuyConfirm();
+			Assert.Equal(640000, Data.i_point);
+			Assert.Equal(3, Data.i_ExcPoint);
+			Assert.Equal(0, AppC.GetConsumableItemCount(Settings.STORE_ID.E2400));
+			UnityHost.Frame();
+			Assert.Null(GameObject.Find("BuyMenuBack"));
+			Scene.NoErrors();
+
+			Scene.Boot(path);
+			Assert.Equal(640000, Data.i_point);
+		}
+
+		[Fact]
+		public void UnpaidLeavingForTheStoreOrClosingTheMenuCreditsNothing()
+		{
+			Scene.SdkRoom(d => d.i_ExcPoint = 1);
+			Transform menu = OpenShop();
+			In<BuyPointButtons>(menu, "Btn1").buyBtnCtrl();
+			In<BuyPointButtons>(menu, "buyconfirm/YesBtn").BuyYESBtn();
+			In<BuyPointButtons>(menu, "StoreBtn").buyBtnAndCtrl();
+			UnityHost.Pause(true);
+			UnityHost.Pause(false);
+			In<CloseButtons>(menu, "CloseBtn").CloseBuyConfirm();
+			Assert.Equal(0, Data.i_point);
+			Assert.Equal(1, Data.i_ExcPoint);
+			Scene.NoErrors();
+		}
+
+		static string LastPost() { return UnityHost.Logs.Last(l => l.StartsWith("SocialConnector")); }
+
+		[Fact]
+		public void TheLevelUpShareWindowPostsThePetAndLineClosesItIntoTheBonusFlow()
+		{
+			Scene.SdkRoom(d => d.i_level = 3);
+			Events.b_LvTweet = true;
+			Scene.RunUntil(() => GameObject.Find("LvupWin") != null, 1f);
+			GameObject.Find("LvupWin/ShareBtn").GetComponent<CloseButtons>().CloseLvTweetWin();
+			Assert.False(Scene.SdkGet<Button>("LvupWin/ShareBtn").interactable);
+			Transform select = GameObject.Find("LvupWin/ConfirmMenu").transform;
+			In<CloseButtons>(select, "TwiBtn").SharePrepare(true);
+			Scene.RunUntil(() => Events.b_share, 2f);
+			Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "tweet.png")));
+			Assert.StartsWith("SocialConnector: Twitter post", LastPost());
+			Assert.Contains("「" + LibraryManager.Instance.Ast_AkaName[3] + "」", LastPost());
+			Assert.True(Data.b_tweet);
+
+			In<CloseButtons>(select, "LINEBtn").SharePrepare(false);
+			UnityHost.Run(0.1f);
+			Assert.StartsWith("SocialConnector: Line post", LastPost());
+			Assert.Null(GameObject.Find("LvupWin"));
+			Assert.Equal(1, Data.Ai_Goh[1]);
+			Assert.True(Events.b_LvTweet2);
+			Scene.RunUntil(() => GameObject.Find("HAISUIKOU") != null, 1f);
+			Scene.NoErrors();
+		}
+
+		[Fact]
+		public void TheRoomsShareWindowPostsTheRoomsPetAndTheReviewOpensTheStore()
+		{
+			Scene.SdkRoom(d => d.i_level = 5);
+			LibraryManager.Instance.i_level = 1;
+			FooterButtons footer = Scene.SdkGet<FooterButtons>("BtnCopyRight");
+			footer.RevShaConfirmShow(true);
+			Transform win = GameObject.Find("FadeBlack/ConfirmMenu").transform;
+			In<LibraryButtons>(win, "TwiBtn").ShareBtn(true);
+			Scene.RunUntil(() => Events.b_share, 2f);
+			Assert.Contains("「" + LibraryManager.Instance.Ast_AkaName[5] + "」", LastPost());
+			In<CloseButtons>(win, "NOBtn").CloseSubWindow();
+			UnityHost.Frame();
+
+			footer.RevShaConfirmShow(false);
+			Scene.SdkGet<LibraryButtons>("ConfirmMenu/REVIEW").ShareBtn(true);
+			Assert.StartsWith("Application.OpenURL: ", UnityHost.Logs.Last());
+			Assert.True(Data.b_review);
+			UnityHost.Pause(true);
+			UnityHost.Run(0.1f);
+			UnityHost.Pause(false);
+			UnityHost.Run(0.1f);
+			Assert.Equal("s_BtnRevClose", Scene.SdkGet<Image>("ConfirmMenu/NOBtn").sprite.name);
 			Scene.NoErrors();
 		}
 

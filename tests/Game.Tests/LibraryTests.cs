@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -56,7 +57,7 @@ namespace Game.Tests
 			Scene.RunUntil(() => d.Ai_Goh[0] == 2, 5);
 			QuestManager.Instance.checkQuest();
 			Assert.Equal(2, d.Ai_Goh[0]);
-			Assert.Single(UnityHost.Logs.Where(l => l.StartsWith("pop up is ready")));
+			Assert.Single(UnityHost.Logs, l => l.StartsWith("pop up is ready"));
 			Scene.NoErrors();
 		}
 
@@ -149,6 +150,14 @@ namespace Game.Tests
 			UnityHost.Frame();
 			Assert.Null(GameObject.Find("c4").GetComponent<BoxCollider2D>());
 			Assert.Equal(Color.black, Of<Image>("c3/aka").color);
+			// A tap while the chart scrolls is no tap.
+			LibAkaScrollCtrl scroll = Of<LibAkaScrollCtrl>("ScrollView");
+			scroll.OnBeginDrag(new PointerEventData());
+			UnityHost.TapOn(GameObject.Find("c3"));
+			UnityHost.Run(2f);
+			Assert.Equal(1, d.Ai_Aka[3]);
+			scroll.OnEndDrag(new PointerEventData());
+			UnityHost.Run(0.2f);
 			UnityHost.TapOn(GameObject.Find("c3"));
 			UnityHost.Run(2f);
 			LibraryManager lib = LibraryManager.Instance;

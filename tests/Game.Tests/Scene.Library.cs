@@ -53,11 +53,11 @@ namespace Game.Tests
 		{
 			RoomScene();
 			GameObject.Find("BtnLibrary").AddComponent<BtnLibraryCtrl>();
-			Of<LibraryButtons>(At(Btn("BtnQuest"), 240, 450)).g_stampcard = Prefab("stampcard", r =>
+			LibOf<LibraryButtons>(At(LibBtn("BtnQuest"), 240, 450)).g_stampcard = Prefab("stampcard", r =>
 			{
 				r.AddComponent<Image>(); r.AddComponent<GohGetWinBackCtrl>();
-				for (int i = 1; i <= 20; i++) Obj("stamp", Ui("" + i, r, typeof(Image)), "stamps", typeof(Image)).GetComponent<Image>().enabled = false;
-				Of<LibraryButtons>(Btn("HelpBtn", r)).g_questTalk = Prefab("QuestTalk", t => Parts(t, "TalkText:t"));
+				for (int i = 1; i <= 20; i++) Obj("stamp", LibUi("" + i, r, typeof(Image)), "stamps", typeof(Image)).GetComponent<Image>().enabled = false;
+				LibOf<LibraryButtons>(LibBtn("HelpBtn", r)).g_questTalk = Prefab("QuestTalk", t => LibParts(t, "TalkText:t"));
 			});
 		}
 
@@ -109,23 +109,23 @@ namespace Game.Tests
 		{
 			return Prefab("CopyRightMenu", r =>
 			{
-				Of<Image>(Parts(r, "Scrollbar Button:i").transform.Find("Button").gameObject).enabled = false;
-				for (int i = 1; i <= 8; i++) At(Ui("Panel" + i, r.transform.Find("Scrollbar").gameObject), 0, -50 - 610 * (i - 1));
+				LibOf<Image>(LibParts(r, "Scrollbar Button:i").transform.Find("Button").gameObject).enabled = false;
+				for (int i = 1; i <= 8; i++) At(LibUi("Panel" + i, r.transform.Find("Scrollbar").gameObject), 0, -50 - 610 * (i - 1));
 				foreach (string a in new[] { "Left", "Right" })
-					At(Ui(a, r, typeof(Image), typeof(BoxCollider2D), typeof(copyPageCtrl)), a == "Left" ? -200 : 200, 0);
+					At(LibUi(a, r, typeof(Image), typeof(BoxCollider2D), typeof(copyPageCtrl)), a == "Left" ? -200 : 200, 0);
 			});
 		}
 
 		// ---------------------------------------------------------------- parts
 
-		static GameObject Ui(string name, GameObject parent, params Type[] c) { return Obj(name, parent ?? GameObject.Find("Canvas"), null, c); }
-		static GameObject Btn(string name, GameObject parent = null, string tag = null) { return Obj(name, parent ?? GameObject.Find("Canvas"), tag, typeof(Image), typeof(Button), typeof(LibraryButtons)); }
+		static GameObject LibUi(string name, GameObject parent, params Type[] c) { return Obj(name, parent ?? GameObject.Find("Canvas"), null, c); }
+		static GameObject LibBtn(string name, GameObject parent = null, string tag = null) { return Obj(name, parent ?? GameObject.Find("Canvas"), tag, typeof(Image), typeof(Button), typeof(LibraryButtons)); }
 		static GameObject LibImg(string name) { return Prefab(name, r => r.AddComponent<Image>()); }
-		static Sprite Blank(string name) { return UnityHost.BlankSprite(name, 64, 64); }
-		static T Of<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
+		static Sprite LibBlank(string name) { return UnityHost.BlankSprite(name, 64, 64); }
+		static T LibOf<T>(GameObject go) where T : Component { return go.GetComponent<T>(); }
 
 		/// <summary>Children by path ("a/b"), each ":t" with a Text, ":i" with an Image.</summary>
-		static GameObject Parts(GameObject r, string spec)
+		static GameObject LibParts(GameObject r, string spec)
 		{
 			foreach (string p in spec.Split(' '))
 			{
@@ -134,9 +134,9 @@ namespace Game.Tests
 				for (int i = 0; i < path.Length - 1; i++)
 				{
 					Transform t = at.transform.Find(path[i]);
-					at = t != null ? t.gameObject : Ui(path[i], at);
+					at = t != null ? t.gameObject : LibUi(path[i], at);
 				}
-				Ui(path[path.Length - 1], at, nt.Length < 2 ? new Type[0] : new[] { nt[1] == "t" ? typeof(Text) : typeof(Image) });
+				LibUi(path[path.Length - 1], at, nt.Length < 2 ? new Type[0] : new[] { nt[1] == "t" ? typeof(Text) : typeof(Image) });
 			}
 			return r;
 		}
@@ -145,20 +145,20 @@ namespace Game.Tests
 		static void LibBook()
 		{
 			Program.Common();
-			Btn("LibMenuBackButton");
-			Parts(null, "Complete:t Complete_:t");
+			LibBtn("LibMenuBackButton");
+			LibParts(null, "Complete:t Complete_:t");
 		}
 
 		static void LibMenu()
 		{
 			Program.Common();
-			Ui("LibMenuBack", null, typeof(LibMenuBackCtrl));
-			Parts(null, "LibUseIntro:t");
-			Of<Text>(GameObject.Find("LibUseIntro")).text = "よし子の部屋";
+			LibUi("LibMenuBack", null, typeof(LibMenuBackCtrl));
+			LibParts(null, "LibUseIntro:t");
+			LibOf<Text>(GameObject.Find("LibUseIntro")).text = "よし子の部屋";
 			GameObject mark = LibImg("mark");
-			At(Btn("BtnLibAka"), 0, 0).AddComponent<BtnLibAkaCtrl>().g_mark = mark;
-			At(Btn("BtnLibUse"), 200, 0).AddComponent<BtnLibUseCtrl>().g_mark = mark;
-			At(Btn("BtnLibGoh"), 400, 0).AddComponent<BtnLibGohCtrl>().g_mark = mark;
+			At(LibBtn("BtnLibAka"), 0, 0).AddComponent<BtnLibAkaCtrl>().g_mark = mark;
+			At(LibBtn("BtnLibUse"), 200, 0).AddComponent<BtnLibUseCtrl>().g_mark = mark;
+			At(LibBtn("BtnLibGoh"), 400, 0).AddComponent<BtnLibGohCtrl>().g_mark = mark;
 		}
 
 		/// <summary>The character book: the chart of characters c3 and c4 (buttons under their
@@ -166,36 +166,36 @@ namespace Game.Tests
 		static void LibAka(bool list)
 		{
 			LibBook();
-			Ui("ScrollView", null, list ? typeof(ScrollRect) : typeof(LibAkaScrollCtrl));
+			LibUi("ScrollView", null, list ? typeof(ScrollRect) : typeof(LibAkaScrollCtrl));
 			GameObject zoom = Prefab("zoom", r =>
 			{
 				r.AddComponent<Image>(); r.AddComponent(list ? typeof(LibAkaZoomBackCtrl) : typeof(AkaZoomBackCtrl));
-				Parts(r, "ZoomBack/ZoomAka:i IntroText:t NameText:t NameImage:i");
-				Btn("ReplayBtn", r);
+				LibParts(r, "ZoomBack/ZoomAka:i IntroText:t NameText:t NameImage:i");
+				LibBtn("ReplayBtn", r);
 			});
 			if (list)
 			{
-				Ui("Content", null);
+				LibUi("Content", null);
 				GameObject page = Prefab("Page", r =>
 				{
 					string[] cells = { "TL", "TR", "BL", "BR" };
 					for (int i = 0; i < 4; i++)
 					{
-						GameObject c = At(Ui(cells[i], r, typeof(BoxCollider2D), typeof(LibAkaListBtnCtrl)), 200 * (i % 2), -200 * (i / 2));
-						Of<LibAkaListBtnCtrl>(Parts(c, "Frame Image" + i + ":i New")).zoomObj = zoom;
+						GameObject c = At(LibUi(cells[i], r, typeof(BoxCollider2D), typeof(LibAkaListBtnCtrl)), 200 * (i % 2), -200 * (i / 2));
+						LibOf<LibAkaListBtnCtrl>(LibParts(c, "Frame Image" + i + ":i New")).zoomObj = zoom;
 					}
 				});
-				Of<LibAkaBackCtrl>(Ui("LibAkaBack", null, typeof(LibAkaBackCtrl))).g_LibPage = page;
+				LibOf<LibAkaBackCtrl>(LibUi("LibAkaBack", null, typeof(LibAkaBackCtrl))).g_LibPage = page;
 				return;
 			}
-			Ui("LibAkatarouBack", null, typeof(LibAkatarouBack));
+			LibUi("LibAkatarouBack", null, typeof(LibAkatarouBack));
 			GameObject mark = LibImg("NEW");
 			for (int n = 3; n <= 4; n++)
 			{
-				GameObject b = At(Ui("c" + n, Ui("Lv_" + n, null), typeof(Image), typeof(BoxCollider2D), typeof(LibAkaFlowBtnCtrl)), 200 * n, 300);
-				Parts(b, "aka:i"); Parts(null, "l_" + n + "/line/img:i");
-				LibAkaFlowBtnCtrl f = Of<LibAkaFlowBtnCtrl>(b);
-				f.zoom = zoom; f.mark = mark; f.s_image = Blank("on"); f.s_noimage = Blank("off");
+				GameObject b = At(LibUi("c" + n, LibUi("Lv_" + n, null), typeof(Image), typeof(BoxCollider2D), typeof(LibAkaFlowBtnCtrl)), 200 * n, 300);
+				LibParts(b, "aka:i"); LibParts(null, "l_" + n + "/line/img:i");
+				LibAkaFlowBtnCtrl f = LibOf<LibAkaFlowBtnCtrl>(b);
+				f.zoom = zoom; f.mark = mark; f.s_image = LibBlank("on"); f.s_noimage = LibBlank("off");
 			}
 		}
 
@@ -203,23 +203,23 @@ namespace Game.Tests
 		static void LibGoh(bool list)
 		{
 			LibBook();
-			GameObject zoom = Prefab("zoom", r => Parts(r, "Name:i Name/condition:t ZoomGohBack/ZoomGoh:i IntroBack/Introduction:t").AddComponent<LibGohZoomBack>());
+			GameObject zoom = Prefab("zoom", r => LibParts(r, "Name:i Name/condition:t ZoomGohBack/ZoomGoh:i IntroBack/Introduction:t").AddComponent<LibGohZoomBack>());
 			if (list)
 			{
-				Ui("Content", null); Ui("ScrollView", null, typeof(ScrollRect));
-				Of<LibGohBack>(Ui("LibGohBack", null, typeof(LibGohBack))).g_LibPage = Prefab("page", r =>
+				LibUi("Content", null); LibUi("ScrollView", null, typeof(ScrollRect));
+				LibOf<LibGohBack>(LibUi("LibGohBack", null, typeof(LibGohBack))).g_LibPage = Prefab("page", r =>
 				{
-					Parts(r, "New goh:i Intro:t Name:t").AddComponent<BoxCollider2D>();
+					LibParts(r, "New goh:i Intro:t Name:t").AddComponent<BoxCollider2D>();
 					r.AddComponent<LibGohListBtn>().zoomObj = zoom;
 				});
 				return;
 			}
-			Ui("LibGohoubiBack", null, typeof(LibGohoubiBack));
+			LibUi("LibGohoubiBack", null, typeof(LibGohoubiBack));
 			GameObject mark = LibImg("New");
 			for (int i = 1; i <= 21; i++)
 			{
-				LibGohItemCtrl g = Of<LibGohItemCtrl>(At(Ui("" + i, null, typeof(Image), typeof(BoxCollider2D), typeof(LibGohItemCtrl)), 100 * i, 300));
-				g.zoomObj = zoom; g.mark = mark; g.s_makr = Blank("new");
+				LibGohItemCtrl g = LibOf<LibGohItemCtrl>(At(LibUi("" + i, null, typeof(Image), typeof(BoxCollider2D), typeof(LibGohItemCtrl)), 100 * i, 300));
+				g.zoomObj = zoom; g.mark = mark; g.s_makr = LibBlank("new");
 			}
 		}
 
@@ -229,24 +229,24 @@ namespace Game.Tests
 			LibBook();
 			if (list)
 			{
-				Ui("Content", null);
-				Of<LibUseBack>(Ui("LibUseBack", null, typeof(LibUseBack))).g_LibPage = Prefab("page", r =>
-					Parts(r, "New use:i Intro:t Name:t").AddComponent<BoxCollider2D>().gameObject.AddComponent<Image>());
+				LibUi("Content", null);
+				LibOf<LibUseBack>(LibUi("LibUseBack", null, typeof(LibUseBack))).g_LibPage = Prefab("page", r =>
+					LibParts(r, "New use:i Intro:t Name:t").AddComponent<BoxCollider2D>().gameObject.AddComponent<Image>());
 				return;
 			}
-			Ui("LibUseCloseBtn", null, typeof(Button));
+			LibUi("LibUseCloseBtn", null, typeof(Button));
 			GameObject zoom = Prefab("zoom", r =>
 			{
 				r.AddComponent<Image>(); r.AddComponent<LibUseZoomBack>();
-				Parts(r, "Name:i Panel/Introduction:t ZoomUseBack/img:i");
+				LibParts(r, "Name:i Panel/Introduction:t ZoomUseBack/img:i");
 			});
-			LibUsemonoBack u = Of<LibUsemonoBack>(Ui("LibUsemonoBack", null, typeof(LibUsemonoBack)));
-			u.zoomObj = zoom; u.g_tutrialtalk = Prefab("talk", r => Parts(r, "TalkText:t"));
+			LibUsemonoBack u = LibOf<LibUsemonoBack>(LibUi("LibUsemonoBack", null, typeof(LibUsemonoBack)));
+			u.zoomObj = zoom; u.g_tutrialtalk = Prefab("talk", r => LibParts(r, "TalkText:t"));
 			GameObject mark = LibImg("New");
 			for (int i = 1; i <= 20; i++)
 			{
-				LibUseListBtn b = Of<LibUseListBtn>(At(Ui("" + i, null, typeof(BoxCollider2D), typeof(LibUseListBtn)), 100 * i, 300));
-				Parts(b.gameObject, "use:i");
+				LibUseListBtn b = LibOf<LibUseListBtn>(At(LibUi("" + i, null, typeof(BoxCollider2D), typeof(LibUseListBtn)), 100 * i, 300));
+				LibParts(b.gameObject, "use:i");
 				b.zoomObj = zoom; b.mark = mark;
 			}
 		}
@@ -256,19 +256,19 @@ namespace Game.Tests
 		static void LvMenu()
 		{
 			Program.Common();
-			Of<UIManager>(GameObject.Find("UIManager")).g_tutrial = Prefab("tutrial", r => { r.tag = "Tutrial"; Parts(r, "TalkText:t"); });
+			LibOf<UIManager>(GameObject.Find("UIManager")).g_tutrial = Prefab("tutrial", r => { r.tag = "Tutrial"; LibParts(r, "TalkText:t"); });
 			Obj("BackGround", GameObject.Find("Canvas"), "BackGround");
-			foreach (string b in new[] { "BtnEsaK", "BtnEsaS", "BtnExeK" }) Btn(b, null, "RoomBtns");
+			foreach (string b in new[] { "BtnEsaK", "BtnEsaS", "BtnExeK" }) LibBtn(b, null, "RoomBtns");
 			GameObject win = Prefab("GetPointWin", r =>
 			{
 				LvGetAPBackCtrl c = r.AddComponent<LvGetAPBackCtrl>();
 				c.As_points = Sprites("pt", 13);
 				c.g_moji = Prefab("moji", m => { m.AddComponent<Image>(); m.AddComponent<LayoutElement>(); });
-				Parts(r, "pointBack");
-				Ui("CloseBtn", r, typeof(Button), typeof(LvGetAPCloseCtrl));
+				LibParts(r, "pointBack");
+				LibUi("CloseBtn", r, typeof(Button), typeof(LvGetAPCloseCtrl));
 			});
-			Of<LvMenuBacck>(Ui("LvMenuBack", null, typeof(LvMenuBacck))).g_aka = Prefab("akatarou", r =>
-				Of<LibAkatarouCtrl>(Ui("tap", Ui("lvmenuaka", r, typeof(lvAkaMoveCtrl)), typeof(BoxCollider2D), typeof(LibAkatarouCtrl))).g_getwin = win);
+			LibOf<LvMenuBacck>(LibUi("LvMenuBack", null, typeof(LvMenuBacck))).g_aka = Prefab("akatarou", r =>
+				LibOf<LibAkatarouCtrl>(LibUi("tap", LibUi("lvmenuaka", r, typeof(lvAkaMoveCtrl)), typeof(BoxCollider2D), typeof(LibAkatarouCtrl))).g_getwin = win);
 		}
 
 		/// <summary>A point shop: its back (on the rows "0".."9" in the scene for food kinds, or
@@ -277,21 +277,21 @@ namespace Game.Tests
 		static void LvShop(Type back, Type listBtn, Type confirm, string row, string conf, string buy)
 		{
 			Program.Common();
-			Parts(null, "AiPoint:t Content");
-			Btn("LvMenuBackButton");
-			GameObject win = Prefab("confirm", r => { r.tag = "ZoomObj"; Parts(r, conf).AddComponent(confirm); Btn(buy, r); });
+			LibParts(null, "AiPoint:t Content");
+			LibBtn("LvMenuBackButton");
+			GameObject win = Prefab("confirm", r => { r.tag = "ZoomObj"; LibParts(r, conf).AddComponent(confirm); LibBtn(buy, r); });
 			Action<GameObject> make = r =>
 			{
-				GameObject b = Parts(r, "Btn:i " + row).transform.Find("Btn").gameObject;
+				GameObject b = LibParts(r, "Btn:i " + row).transform.Find("Btn").gameObject;
 				b.AddComponent<BoxCollider2D>();
 				listBtn.GetField("ConfirmWin").SetValue(b.AddComponent(listBtn), win);
-				if (listBtn == typeof(LvEsaKindListBtn)) Of<LvEsaKindListBtn>(b).s_XXX = Blank("xxx");
+				if (listBtn == typeof(LvEsaKindListBtn)) LibOf<LvEsaKindListBtn>(b).s_XXX = LibBlank("xxx");
 			};
-			Component backC = Ui("ShopBack", null).AddComponent(back);
+			Component backC = LibUi("ShopBack", null).AddComponent(back);
 			if (back == typeof(LvEsaKindBack))
 			{
 				backC.gameObject.AddComponent<LvFoodKindSceneBack>();
-				for (int i = 0; i < 10; i++) make(At(Ui("" + i, null), 1000 * i, -1000));
+				for (int i = 0; i < 10; i++) make(At(LibUi("" + i, null), 1000 * i, -1000));
 			}
 			else back.GetField(back == typeof(LvEsaSizeBack) ? "g_Parts" : "g_Part").SetValue(backC, Prefab("row", make));
 		}

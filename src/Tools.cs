@@ -10,8 +10,11 @@ public static class Tools
 	//	***	親子関係
 	//	The world position is kept (SetParent's default), so an object already on screen stays where
 	//	it is under its new parent; callers set the local position afterwards where they need one.
+	//	A child that is not there is passed over: UsemonoCtrl moves "RepearTalk", which its talk has
+	//	already removed by then, on every find.
 	public static void setPapa(GameObject child, GameObject papa)
 	{
+		if (child == null) return;
 		child.transform.SetParent(papa.transform);
 	}
 

@@ -50,13 +50,14 @@ public class AkatarouCtrl : MonoBehaviour
 
 	//	こねこねして直す
 	//	The weight goes through GaugeActionShort like food, so a repair tap that fills the gauge
-	//	starts the level-up, and ie_LevelUp ends the crash itself.
+	//	starts the level-up, and ie_LevelUp ends the crash itself. The count is held to
+	//	i_CrashTap only once NewRoomBackCtrl has set the crash stage (i_StateCrash 1 to 3).
 	void TapRepear()
 	{
 		i_tapRepearCnt ++;
 		TapAnim ();
 		SingletonMonoBehaviour<UIManager>.Instance.GaugeActionShort (f_tap);
-		if (i_tapRepearCnt >= SingletonMonoBehaviour<EventManager>.Instance.i_CrashTap) {
+		if (SingletonMonoBehaviour<EventManager>.Instance.i_StateCrash > 0 && i_tapRepearCnt >= SingletonMonoBehaviour<EventManager>.Instance.i_CrashTap) {
 			SingletonMonoBehaviour<EventManager>.Instance.AkaRepear ();
 		}
 	}

@@ -71,6 +71,8 @@ namespace Game.Tests
 		{
 			Scene.Room(d => { d.i_dispEsa = 1; d.i_TimeCrad = 1; });	// crashed while away
 			Assert.True(EventManager.Instance.b_crashed);
+			UnityHost.TapOn(Pet);	// before the room has set the crash stage: no repair yet
+			Assert.True(EventManager.Instance.b_crashed);
 			GameObject food = GameObject.FindWithTag("Esa");
 			UnityHost.TapOn(food);
 			UnityHost.Run(0.5f);

@@ -58,16 +58,19 @@ namespace Game.Tests
 		{
 			Scene.Room(d => { for (int i = 0; i < 6; i++) d.Ab_Esa[i] = true; d.i_dispEsa = 9; d.i_level = 6; });
 			Assert.Equal(5, Foods.Length);	// the respawn stops at i_MAXESA
-			UnityHost.TapOn(Foods[0]);
-			UnityHost.TapOn(Foods[1]);
-			int most = 0, least = 5;
-			for (int f = 0; f < 20 * 30; f++)
+			float start = Time.time;	// the spawner's rounds come every 2.5 s from here
+			Scene.RunUntil(() => Time.time >= start + 4.8f);
+			UnityHost.TapOn(Foods[0]);	// the pet is eating at the second round
+			UnityHost.Run(0.3f);
+			Assert.Equal(6f, Events.f_esa_birth);
+			int most = 0;
+			for (int f = 0; f < 80 * 30; f++)	// for 60 s one of five is eaten now and then; 20 s to refill
 			{
+				if (f % 60 == 0 && f < 1800 && Foods.Length == 5) UnityHost.TapOn(Foods[0]);
 				UnityHost.Frame();
 				most = Math.Max(most, Foods.Length);
-				least = Math.Min(least, Foods.Length);
 			}
-			Assert.True(least < 5);
+			Assert.True(Data.i_esaGet >= 3);
 			Assert.Equal(5, most);
 			Assert.Equal(5, Foods.Length);
 			foreach (GameObject food in Foods)

@@ -46,6 +46,7 @@ namespace Game.Tests
 		{
 			RoomPrefabs();
 			Program.Common();
+			GameObject.Find("UIManager").GetComponent<UIManager>().s_reviewCap = UnityHost.BlankSprite("reviewCap", 64, 64);
 			Obj("ADFURI", null, null, typeof(Text));
 			GameObject canvas = GameObject.Find("Canvas");
 
@@ -73,7 +74,48 @@ namespace Game.Tests
 			GameObject footer = At(Obj("Footer", canvas), 0, -480);
 			string[] buttons = { "BtnExercise", "BtnLevelUp", "BtnLibrary", "BtnCopyRight" };
 			for (int i = 0; i < buttons.Length; i++)
-				At(Obj(buttons[i], footer, "RoomBtns", typeof(Image), typeof(Button), typeof(BoxCollider2D), typeof(FooterButtons)), i * 160 - 240, 0);
+				FooterPrefabs(At(Obj(buttons[i], footer, "RoomBtns", typeof(Image), typeof(Button), typeof(BoxCollider2D)), i * 160 - 240, 0).AddComponent<FooterButtons>());
+		}
+
+		/// <summary>The menus the footer buttons open: the exercise menu with its buy confirm, the
+		/// copyright menu, the review and share confirms, the debug menu.</summary>
+		static void FooterPrefabs(FooterButtons f)
+		{
+			f.s_ExeAdBtn = UnityHost.BlankSprite("ExeAdBtn", 64, 64);
+			f.s_ExeDoBtn = UnityHost.BlankSprite("ExeDoBtn", 64, 64);
+			f.s_cap_review = UnityHost.BlankSprite("cap_review", 64, 64);
+			f.g_BuyConfirm = Prefab("buyconfirm", g =>
+			{
+				g.AddComponent<Image>();
+				Button(g, "YesBtn", typeof(FooterButtons));
+				Button(g, "NoBtn", typeof(FooterButtons));
+			});
+			f.ExerciseMenu = Prefab("ExerciseMenu", g =>
+			{
+				Window(g);
+				Obj("Introduction_1", g, null, typeof(Text));
+				Obj("Introduction_2", g, null, typeof(Text));
+				Button(g, "ExeDoBtn", typeof(FooterButtons)).s_ExeDoBtn = f.s_ExeDoBtn;
+				Button(g, "ExeBuyBtn", typeof(FooterButtons)).g_BuyConfirm = f.g_BuyConfirm;
+				Button(g, "CloseBtn", typeof(CloseButtons));
+			});
+			f.CopyRightMenu = Prefab("CopyRightMenu", g => { Window(g); Button(g, "CloseBtn", typeof(CloseButtons)); });
+			f.RevShaConfirmMenu = Prefab("ConfirmMenu", g =>
+			{
+				Window(g);
+				Obj("Question", g, null, typeof(Text));
+				Obj("Title", g, null, typeof(Image));
+				Button(g, "SHARE", typeof(CloseButtons));
+				Button(g, "CloseBtn", typeof(CloseButtons));
+			});
+			f.ShareWin = Prefab("ShareWin", g => { Window(g); Button(g, "CloseBtn", typeof(CloseButtons)); });
+			f.g_TESTMENU = Prefab("TESTMENU", g => g.AddComponent<Image>());
+		}
+
+		/// <summary>A button of a window, with the script its onClick calls.</summary>
+		static FooterButtons Button(GameObject window, string name, Type script)
+		{
+			return Obj(name, window, null, typeof(Image), typeof(Button), script).GetComponent<FooterButtons>();
 		}
 
 		/// <summary>The managers' prefabs for the room: the food, the flowing fever object, the
@@ -106,8 +148,8 @@ namespace Game.Tests
 				Window(g);
 				Obj("Getter", g, null, typeof(Text));
 				Obj("Image", Obj("bg_image", g, null, typeof(Image)), null, typeof(Image));
-				Obj("LibUseBtn", g, null, typeof(Image), typeof(Button));
-				Obj("CloseBtn", g, null, typeof(Image), typeof(Button));
+				Button(g, "LibUseBtn", typeof(LibraryButtons));
+				Button(g, "CloseBtn", typeof(CloseButtons));
 			});
 			ev.g_use = Prefab("usemono", g =>
 			{

@@ -46,7 +46,6 @@ namespace Game.Tests
 		{
 			RoomPrefabs();
 			Program.Common();
-			GameObject.Find("UIManager").GetComponent<UIManager>().s_reviewCap = UnityHost.BlankSprite("reviewCap", 64, 64);
 			Obj("ADFURI", null, null, typeof(Text));
 			GameObject canvas = GameObject.Find("Canvas");
 
@@ -74,48 +73,13 @@ namespace Game.Tests
 			GameObject footer = At(Obj("Footer", canvas), 0, -480);
 			string[] buttons = { "BtnExercise", "BtnLevelUp", "BtnLibrary", "BtnCopyRight" };
 			for (int i = 0; i < buttons.Length; i++)
-				FooterPrefabs(At(Obj(buttons[i], footer, "RoomBtns", typeof(Image), typeof(Button), typeof(BoxCollider2D)), i * 160 - 240, 0).AddComponent<FooterButtons>());
-		}
-
-		/// <summary>The menus the footer buttons open: the exercise menu with its buy confirm, the
-		/// copyright menu, the review and share confirms, the debug menu.</summary>
-		static void FooterPrefabs(FooterButtons f)
-		{
-			f.s_ExeAdBtn = UnityHost.BlankSprite("ExeAdBtn", 64, 64);
-			f.s_ExeDoBtn = UnityHost.BlankSprite("ExeDoBtn", 64, 64);
-			f.s_cap_review = UnityHost.BlankSprite("cap_review", 64, 64);
-			f.g_BuyConfirm = Prefab("buyconfirm", g =>
-			{
-				g.AddComponent<Image>();
-				Button(g, "YesBtn", typeof(FooterButtons));
-				Button(g, "NoBtn", typeof(FooterButtons));
-			});
-			f.ExerciseMenu = Prefab("ExerciseMenu", g =>
-			{
-				Window(g);
-				Obj("Introduction_1", g, null, typeof(Text));
-				Obj("Introduction_2", g, null, typeof(Text));
-				Button(g, "ExeDoBtn", typeof(FooterButtons)).s_ExeDoBtn = f.s_ExeDoBtn;
-				Button(g, "ExeBuyBtn", typeof(FooterButtons)).g_BuyConfirm = f.g_BuyConfirm;
-				Button(g, "CloseBtn", typeof(CloseButtons));
-			});
-			f.CopyRightMenu = Prefab("CopyRightMenu", g => { Window(g); Button(g, "CloseBtn", typeof(CloseButtons)); });
-			f.RevShaConfirmMenu = Prefab("ConfirmMenu", g =>
-			{
-				Window(g);
-				Obj("Question", g, null, typeof(Text));
-				Obj("Title", g, null, typeof(Image));
-				Button(g, "SHARE", typeof(CloseButtons));
-				Button(g, "CloseBtn", typeof(CloseButtons));
-			});
-			f.ShareWin = Prefab("ShareWin", g => { Window(g); Button(g, "CloseBtn", typeof(CloseButtons)); });
-			f.g_TESTMENU = Prefab("TESTMENU", g => g.AddComponent<Image>());
+				At(Obj(buttons[i], footer, "RoomBtns", typeof(Image), typeof(Button), typeof(BoxCollider2D), typeof(FooterButtons)), i * 160 - 240, 0);
 		}
 
 		/// <summary>A button of a window, with the script its onClick calls.</summary>
-		static FooterButtons Button(GameObject window, string name, Type script)
+		static void WinButton(GameObject window, string name, Type script)
 		{
-			return Obj(name, window, null, typeof(Image), typeof(Button), script).GetComponent<FooterButtons>();
+			Obj(name, window, null, typeof(Image), typeof(Button), script);
 		}
 
 		/// <summary>The managers' prefabs for the room: the food, the flowing fever object, the
@@ -148,8 +112,8 @@ namespace Game.Tests
 				Window(g);
 				Obj("Getter", g, null, typeof(Text));
 				Obj("Image", Obj("bg_image", g, null, typeof(Image)), null, typeof(Image));
-				Button(g, "LibUseBtn", typeof(LibraryButtons));
-				Button(g, "CloseBtn", typeof(CloseButtons));
+				WinButton(g, "LibUseBtn", typeof(LibraryButtons));
+				WinButton(g, "CloseBtn", typeof(CloseButtons));
 			});
 			ev.g_use = Prefab("usemono", g =>
 			{

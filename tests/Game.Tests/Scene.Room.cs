@@ -76,6 +76,12 @@ namespace Game.Tests
 				At(Obj(buttons[i], footer, "RoomBtns", typeof(Image), typeof(Button), typeof(BoxCollider2D), typeof(FooterButtons)), i * 160 - 240, 0);
 		}
 
+		/// <summary>A button of a window, with the script its onClick calls.</summary>
+		static void WinButton(GameObject window, string name, Type script)
+		{
+			Obj(name, window, null, typeof(Image), typeof(Button), script);
+		}
+
 		/// <summary>The managers' prefabs for the room: the food, the flowing fever object, the
 		/// login cake, the lost-item orb, the windows, stars and sparkles, the quest popup.</summary>
 		static void RoomPrefabs()
@@ -106,8 +112,8 @@ namespace Game.Tests
 				Window(g);
 				Obj("Getter", g, null, typeof(Text));
 				Obj("Image", Obj("bg_image", g, null, typeof(Image)), null, typeof(Image));
-				Obj("LibUseBtn", g, null, typeof(Image), typeof(Button));
-				Obj("CloseBtn", g, null, typeof(Image), typeof(Button));
+				WinButton(g, "LibUseBtn", typeof(LibraryButtons));
+				WinButton(g, "CloseBtn", typeof(CloseButtons));
 			});
 			ev.g_use = Prefab("usemono", g =>
 			{

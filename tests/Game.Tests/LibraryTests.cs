@@ -356,16 +356,9 @@ namespace Game.Tests
 		[Fact]
 		public void TheHelpViewerPagesToItsLastPageAndTheStoreBannerOpensTheStore()
 		{
-			Scene.LibBoot();
-			Scene.LibLoad("LvMenuScene");
-			FooterButtons footer = null;
-			UnityHost.Build(() =>
-			{
-				footer = Scene.Obj("Footer", null, null, typeof(FooterButtons)).GetComponent<FooterButtons>();
-				footer.CopyRightMenu = Scene.LibHelp();
-				Scene.Obj("BtnBanner", null, null, typeof(BoxCollider2D), typeof(BtnBannerCtrl)).transform.localPosition = new Vector3(0, 500, 0);
-			});
-			footer.TapCopyRightButton();
+			Scene.LibInRoom(d => { });
+			UnityHost.Build(() => Scene.Obj("BtnBanner", null, null, typeof(BoxCollider2D), typeof(BtnBannerCtrl)).transform.localPosition = new Vector3(0, 350, 0));
+			Of<FooterButtons>("BtnCopyRight").TapCopyRightButton();
 			UnityHost.Frame();
 			Assert.False(Of<Image>("Left").enabled);
 			for (int i = 0; i < 7; i++) UnityHost.TapOn(GameObject.Find("Right"));

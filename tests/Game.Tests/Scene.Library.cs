@@ -47,12 +47,13 @@ namespace Game.Tests
 		}
 
 		/// <summary>The room (Scene.Room.cs) and what it holds for the library: the library
-		/// button's mark check, and the mission card's button with the card (the achievements
+		/// button's mark check, the copyright button's help viewer, and the mission card's button with the card (the achievements
 		/// "1".."20" with their stamps, the help button with the guide's talk).</summary>
 		public static void LibRoom()
 		{
 			RoomScene();
 			GameObject.Find("BtnLibrary").AddComponent<BtnLibraryCtrl>();
+			LibOf<FooterButtons>(GameObject.Find("BtnCopyRight")).CopyRightMenu = LibHelp();
 			LibOf<LibraryButtons>(At(LibBtn("BtnQuest"), 240, 450)).g_stampcard = Prefab("stampcard", r =>
 			{
 				r.AddComponent<Image>(); r.AddComponent<GohGetWinBackCtrl>();
@@ -105,14 +106,14 @@ namespace Game.Tests
 
 		/// <summary>The help viewer's prefab (the room footer's CopyRightMenu): eight pages, one
 		/// 610 below the other, under "Scrollbar", the two arrows and the last page's button.</summary>
-		public static GameObject LibHelp()
+		static GameObject LibHelp()
 		{
 			return Prefab("CopyRightMenu", r =>
 			{
 				LibOf<Image>(LibParts(r, "Scrollbar Button:i").transform.Find("Button").gameObject).enabled = false;
 				for (int i = 1; i <= 8; i++) At(LibUi("Panel" + i, r.transform.Find("Scrollbar").gameObject), 0, -50 - 610 * (i - 1));
 				foreach (string a in new[] { "Left", "Right" })
-					At(LibUi(a, r, typeof(Image), typeof(BoxCollider2D), typeof(copyPageCtrl)), a == "Left" ? -200 : 200, 0);
+					At(LibUi(a, r, typeof(Image), typeof(BoxCollider2D), typeof(copyPageCtrl)), a == "Left" ? -250 : 250, 300);
 			});
 		}
 

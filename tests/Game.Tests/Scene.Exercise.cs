@@ -10,22 +10,11 @@ namespace Game.Tests
 	{
 		static readonly Type[] ExBtn = { typeof(Image), typeof(Button) };
 
-		/// <summary>Enters the room as Scene.Room does (a named pet whose saved state the test
-		/// sets), with the exercise's parts: the footer button's menu window and zero-charge watcher
-		/// (BtnExerciseCtrl), and ExerciseScene. Not through Scene.Room, because the network must be
-		/// on before the managers start for AdfuriManager to get a reward video ready.</summary>
+		/// <summary>Enters the room with the exercise's parts: the footer button's menu window and
+		/// zero-charge watcher (BtnExerciseCtrl), and ExerciseScene.</summary>
 		public static void ExerciseRoom(Action<DataManager> pet, bool network = false)
 		{
-			Boot();
-			if (network) UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
-			UnityHost.Frame();
-			DataManager d = DataManager.Instance;
-			d.t_name = "Aka";
-			d.b_named = true;
-			pet(d);
-			d.SaveData();
-			On("ExerciseScene", ExerciseScene);
-			On("RoomScene", delegate
+			Room(pet, null, delegate
 			{
 				RoomScene();
 				GameObject btn = GameObject.Find("BtnExercise");
@@ -33,9 +22,8 @@ namespace Game.Tests
 				f.ExerciseMenu = ExerciseMenu();
 				f.s_ExeAdBtn = UnityHost.BlankSprite("s_ExeAdBtn", 64, 64);
 				btn.AddComponent<BtnExerciseCtrl>();
-			});
-			UnityHost.LoadScene("RoomScene");
-			UnityHost.Frame();
+			}, network ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable);
+			On("ExerciseScene", ExerciseScene);
 		}
 
 		static void ExerciseScene()

@@ -16,17 +16,22 @@ namespace Game.Tests
 		public static readonly Vector3 RoomBL = new Vector3(-200, -250, 0), RoomTR = new Vector3(200, 150, 0);
 
 		/// <summary>Boots, names the pet, lets the test set the pet's saved state, saves it and
-		/// enters the room; NewRoomBackCtrl.Start has run when this returns.</summary>
-		public static void Room(Action<DataManager> pet = null, string dataPath = null)
+		/// enters the room (built by RoomScene, or by the given builder); NewRoomBackCtrl.Start has
+		/// run when this returns. The host's network and platform are set before the managers
+		/// start (AdfuriManager readies a reward video only then).</summary>
+		public static void Room(Action<DataManager> pet = null, string dataPath = null, Action room = null,
+			NetworkReachability net = NetworkReachability.NotReachable, RuntimePlatform platform = RuntimePlatform.Android)
 		{
 			Boot(dataPath);
+			UnityHost.SetReachability(net);
+			UnityHost.SetPlatform(platform);
 			UnityHost.Frame();	// the managers start: the library names load, the clock runs
 			DataManager d = DataManager.Instance;
 			d.t_name = "Aka";
 			d.b_named = true;
 			if (pet != null) pet(d);
 			d.SaveData();
-			On("RoomScene", RoomScene);
+			On("RoomScene", room ?? RoomScene);
 			UnityHost.LoadScene("RoomScene");
 			UnityHost.Frame();
 		}

@@ -21,20 +21,12 @@ namespace Game.Tests
 			return path;
 		}
 
-		/// <summary>Enters the room as Scene.Room does (a named pet whose saved state the test sets),
-		/// but with the host's network and platform set before the managers start (AdfuriManager
-		/// readies a reward video only then), and with the SDK's parts of the room: the footer's
-		/// share and review windows, the fever offer "BtnFevAd", the level-up share window
+		/// <summary>Enters the room with the network on and the SDK's parts of the room: the
+		/// footer's share and review windows, the fever offer "BtnFevAd", the level-up share window
 		/// holding the select window.</summary>
 		public static void SdkRoom(Action<DataManager> pet = null, NetworkReachability net = NetworkReachability.ReachableViaLocalAreaNetwork, RuntimePlatform platform = RuntimePlatform.Android)
 		{
-			BootSdk(net, platform);
-			DataManager d = DataManager.Instance;
-			d.t_name = "Aka";
-			d.b_named = true;
-			if (pet != null) pet(d);
-			d.SaveData();
-			On("RoomScene", delegate
+			Room(pet, null, delegate
 			{
 				RoomScene();
 				GameObject select = SdkShareWindow(typeof(CloseButtons));
@@ -47,9 +39,7 @@ namespace Game.Tests
 				footer.ShareWin = footer.RevShaConfirmMenu = SdkShareWindow(typeof(LibraryButtons));
 				UIManager.Instance.s_reviewCap = UnityHost.BlankSprite("s_reviewCap", 64, 64);
 				SdkUi("BtnFevAd", GameObject.Find("Footer"), typeof(Button), typeof(BtnFevAdCtrl));
-			});
-			UnityHost.LoadScene("RoomScene");
-			UnityHost.Frame();
+			}, net, platform);
 		}
 
 		/// <summary>Puts objects into the running scene, under its Canvas.</summary>

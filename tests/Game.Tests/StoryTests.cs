@@ -268,7 +268,7 @@ namespace Game.Tests
 			TutrialManager tm = GameObject.FindWithTag("Tutrial").GetComponent<TutrialManager>();
 			Text text = tm.transform.Find("TalkText").GetComponent<Text>();
 			Assert.True(Scene.StoryRunUntil(() => text.text.Length > 3, 2));
-			Assert.True(tm.OneTalks[0].StartsWith(text.text));
+			Assert.StartsWith(text.text, tm.OneTalks[0]);
 			Assert.True(Scene.StoryTapUntil(() => tm.b_Stop, 30));
 			Assert.Equal(5, tm.touchCounter);
 			Scene.StoryTap(); Scene.StoryTap();

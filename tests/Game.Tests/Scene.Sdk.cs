@@ -33,25 +33,17 @@ namespace Game.Tests
 				EventManager.Instance.g_LvupTweetWin = Prefab("LvupTweetWin", delegate(GameObject g)
 				{
 					Window(g);
-					SdkUi("ShareBtn", g, typeof(Button), typeof(CloseButtons)).GetComponent<CloseButtons>().g_shareSltWin = select;
+					Ui("ShareBtn", g, 0, 0, typeof(Button), typeof(CloseButtons)).GetComponent<CloseButtons>().g_shareSltWin = select;
 				});
 				FooterButtons footer = GameObject.Find("BtnCopyRight").GetComponent<FooterButtons>();
 				footer.ShareWin = footer.RevShaConfirmMenu = SdkShareWindow(typeof(LibraryButtons));
 				UIManager.Instance.s_reviewCap = UnityHost.BlankSprite("s_reviewCap", 64, 64);
-				SdkUi("BtnFevAd", GameObject.Find("Footer"), typeof(Button), typeof(BtnFevAdCtrl));
+				Ui("BtnFevAd", GameObject.Find("Footer"), 0, 0, typeof(Button), typeof(BtnFevAdCtrl));
 			}, net, platform);
 		}
 
 		/// <summary>Puts objects into the running scene, under its Canvas.</summary>
 		public static void SdkAdd(Action<GameObject> build) { UnityHost.Build(delegate { build(GameObject.Find("Canvas")); }); }
-
-		/// <summary>A UI object: RectTransform, Image and the given components.</summary>
-		public static GameObject SdkUi(string name, GameObject parent, params Type[] components)
-		{
-			GameObject go = Obj(name, parent, null, components);
-			if (go.GetComponent<Image>() == null) go.AddComponent<Image>();
-			return go;
-		}
 
 		public static T SdkGet<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
 
@@ -64,7 +56,7 @@ namespace Game.Tests
 			{
 				mc = Obj("Inbox", canvas, null, typeof(MessageController)).GetComponent<MessageController>();
 				GameObject launcher = Obj("Launcher", mc.gameObject), list = Obj("List", mc.gameObject), detail = Obj("Detail", mc.gameObject);
-				Obj("Text", SdkUi("Button", Obj("Container", launcher), typeof(Button)), null, typeof(Text));
+				Obj("Text", Ui("Button", Obj("Container", launcher), 0, 0, typeof(Button)), null, typeof(Text));
 				Obj("WebView", detail, null, typeof(WebViewObject));
 				list.SetActive(false);
 				detail.SetActive(false);
@@ -74,7 +66,7 @@ namespace Game.Tests
 				mc.MessageListContentTransform = (RectTransform)Obj("Content", list).transform;
 				mc.MessageListNodePrefab = (RectTransform)Prefab("MessageRow", delegate(GameObject row)
 				{
-					GameObject b = SdkUi("Button", row, typeof(Button));
+					GameObject b = Ui("Button", row, 0, 0, typeof(Button));
 					Obj("Title", b, null, typeof(Text));
 					Obj("Date", b, null, typeof(Text));
 					Obj("Read", b);
@@ -95,8 +87,8 @@ namespace Game.Tests
 				{
 					c.AddComponent<Image>();
 					Obj("intro", c, null, typeof(Text));
-					SdkUi("YesBtn", c, typeof(Button), typeof(BuyPointButtons));
-					SdkUi("NoBtn", c, typeof(Button), typeof(BuyPointButtons));
+					Ui("YesBtn", c, 0, 0, typeof(Button), typeof(BuyPointButtons));
+					Ui("NoBtn", c, 0, 0, typeof(Button), typeof(BuyPointButtons));
 				});
 				GameObject menu = Prefab("BuyMenu", delegate(GameObject m)
 				{
@@ -105,15 +97,15 @@ namespace Game.Tests
 					string[] ap = { "20,000AP", "70,000AP", "130,000AP", "300,000AP", "500,000AP" }, yen = { "120円", "360円", "600円", "1,200円", "2,400円" };
 					for (int i = 0; i < 5; i++)
 					{
-						GameObject b = SdkUi("Btn" + (i + 1), m, typeof(Button), typeof(BuyPointButtons));
+						GameObject b = Ui("Btn" + (i + 1), m, 0, 0, typeof(Button), typeof(BuyPointButtons));
 						b.GetComponent<BuyPointButtons>().g_BuyConfirm = confirm;
 						Obj("Apoint", b, null, typeof(Text)).GetComponent<Text>().text = ap[i];
 						Obj("price", b, null, typeof(Text)).GetComponent<Text>().text = yen[i];
 					}
-					SdkUi("StoreBtn", m, typeof(Button), typeof(BuyPointButtons));
-					SdkUi("CloseBtn", m, typeof(Button), typeof(CloseButtons));
+					Ui("StoreBtn", m, 0, 0, typeof(Button), typeof(BuyPointButtons));
+					Ui("CloseBtn", m, 0, 0, typeof(Button), typeof(CloseButtons));
 				});
-				shop = SdkUi("BuyPointBtn", canvas, typeof(Button), typeof(BuyPointButtons)).GetComponent<BuyPointButtons>();
+				shop = Ui("BuyPointBtn", canvas, 0, 0, typeof(Button), typeof(BuyPointButtons)).GetComponent<BuyPointButtons>();
 				shop.g_BuyMenuBack = shop.g_BuyMenuBackAnd = menu;
 				shop.g_BuyConfirm = confirm;
 			});
@@ -129,13 +121,13 @@ namespace Game.Tests
 			{
 				w.AddComponent<Image>();
 				Obj("Question", w, null, typeof(Text));
-				SdkUi("Title", w);
+				Ui("Title", w);
 				foreach (string b in new[] { "SHARE", "TwiBtn", "LINEBtn" })
 				{
-					LibraryButtons l = SdkUi(b, w, typeof(Button), buttons).GetComponent<LibraryButtons>();
+					LibraryButtons l = Ui(b, w, 0, 0, typeof(Button), buttons).GetComponent<LibraryButtons>();
 					if (l != null) l.s_BtnRevClose = UnityHost.BlankSprite("s_BtnRevClose", 64, 64);
 				}
-				SdkUi("NOBtn", w, typeof(Button), typeof(CloseButtons));
+				Ui("NOBtn", w, 0, 0, typeof(Button), typeof(CloseButtons));
 			});
 		}
 
@@ -146,9 +138,9 @@ namespace Game.Tests
 			LibraryButtons share = null;
 			UnityHost.Build(delegate
 			{
-				GameObject zoom = SdkUi("zoom", GameObject.Find("FadeBlack"));
-				SdkUi("ZoomAka", zoom);
-				share = SdkUi("SHARE", zoom, typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>();
+				GameObject zoom = Ui("zoom", GameObject.Find("FadeBlack"));
+				Ui("ZoomAka", zoom);
+				share = Ui("SHARE", zoom, 0, 0, typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>();
 				share.TweConfirmWin = SdkShareWindow(typeof(LibraryButtons));
 			});
 			return share;

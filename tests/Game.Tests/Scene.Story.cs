@@ -170,17 +170,10 @@ namespace Game.Tests
 			return done();
 		}
 
-		/// <summary>Frames until the condition holds (at most the given seconds).</summary>
-		public static bool StoryRunUntil(Func<bool> done, float seconds = 30)
-		{
-			for (int i = 0; i < seconds * 30 && !done(); i++) UnityHost.Frame();
-			return done();
-		}
-
 		/// <summary>Frames until the game has loaded the scene; checks nothing threw on the way.</summary>
 		public static void StoryReach(string scene, float seconds = 5)
 		{
-			Xunit.Assert.True(StoryRunUntil(() => Application.loadedLevelName == scene, seconds), "in " + Application.loadedLevelName + ", not " + scene);
+			RunUntil(() => Application.loadedLevelName == scene, seconds);
 			NoErrors();
 		}
 	}

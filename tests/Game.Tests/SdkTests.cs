@@ -176,7 +176,7 @@ namespace Game.Tests
 		{
 			Scene.SdkRoom(null, platform: RuntimePlatform.IPhonePlayer);
 			LibraryButtons ok = null;
-			Scene.SdkAdd(c => ok = Scene.SdkUi("OKBtn", Scene.SdkUi("FevAdConfirm", c), typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>());
+			Scene.SdkAdd(c => ok = Scene.Ui("OKBtn", Scene.Ui("FevAdConfirm", c), 0, 0, typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>());
 			ok.FevAdStartBtn();
 			UnityHost.Frame();
 			UnityHost.Frame();

@@ -115,7 +115,7 @@ namespace Game.Tests
 			Assert.Same(aka.As_room[3], SpriteOf("BackGround"));
 			Assert.False(GameObject.Find("Akatarou").GetComponent<Image>().enabled);
 
-			Assert.True(Scene.StoryRunUntil(() => Talk == Line("aka_6", 0), 3));
+			Scene.RunUntil(() => Talk == Line("aka_6", 0), 3);
 			Scene.StoryTap();
 			Assert.Equal(2, Novel.touchCounter);
 			Assert.True(Talk.Length < Line("aka_6", 1).Length && Line("aka_6", 1).StartsWith(Talk));
@@ -146,7 +146,7 @@ namespace Game.Tests
 			UnityHost.Run(0.3f);
 			Assert.Equal(1, Novel.touchCounter);
 			Assert.Equal("", Talk);
-			Assert.True(Scene.StoryRunUntil(() => Talk == Line("aka_3", 0), 1));
+			Scene.RunUntil(() => Talk == Line("aka_3", 0), 1);
 
 			foreach (int[] c in new[] { new[] { 0, 2 }, new[] { 0, 4 }, new[] { 0, 7 }, new[] { 1, 9 }, new[] { 2, 11 }, new[] { 3, 14 }, new[] { 0, 3 } })
 			{
@@ -172,7 +172,7 @@ namespace Game.Tests
 			Assert.Equal("C.「腹筋すごいね」", GameObject.Find("CText").GetComponent<Text>().text);
 			Scene.StoryTap(); Scene.StoryTap();
 			Assert.Equal(12, Novel.touchCounter);
-			Assert.True(Scene.StoryRunUntil(() => EventManager.Instance.b_onetalkend, 2));
+			Scene.RunUntil(() => EventManager.Instance.b_onetalkend, 2);
 			GameObject.Find("CBtn").GetComponent<LibraryButtons>().AnswerC();
 			Assert.True(Data.b_answer3 && !Data.b_answer1 && !Data.b_answer2);
 			Assert.Equal(24, Novel.touchCounter);
@@ -190,14 +190,14 @@ namespace Game.Tests
 
 			Story(3, 10);
 			Assert.True(Scene.StoryTapUntil(() => GameObject.Find("question") != null));
-			Assert.True(Scene.StoryRunUntil(() => EventManager.Instance.b_onetalkend, 2));
+			Scene.RunUntil(() => EventManager.Instance.b_onetalkend, 2);
 			GameObject.Find("ABtn").GetComponent<LibraryButtons>().AnswerA();
 			Assert.True(Data.b_answer5 && !Data.b_answer4);
 			Assert.Equal(21, Novel.i_EndNo);
 			Scene.StoryTapUntil(() => Application.loadedLevelName != "NovelScene");
 			Scene.StoryReach("RoomScene");
 			Scene.StoryLevelUp();
-			Assert.True(Scene.StoryRunUntil(() => Data.b_happy, 8));
+			Scene.RunUntil(() => Data.b_happy, 8);
 			Scene.NoErrors();
 		}
 
@@ -212,7 +212,7 @@ namespace Game.Tests
 			Assert.Equal("law_11", Novel.TextDate.name);
 			Assert.Equal(12, Data.i_level);
 			Assert.True(Scene.StoryTapUntil(() => GameObject.Find("question") != null));
-			Assert.True(Scene.StoryRunUntil(() => EventManager.Instance.b_onetalkend, 2));
+			Scene.RunUntil(() => EventManager.Instance.b_onetalkend, 2);
 			GameObject.Find("ABtn").GetComponent<LibraryButtons>().AnswerA();
 			Assert.False(Data.b_answer5);
 			Assert.Equal(21, Novel.i_EndNo);
@@ -247,7 +247,7 @@ namespace Game.Tests
 			Assert.True(Data.b_named);
 
 			string first = Line("PrologueText", 0).Replace("よし子", "ミナ");
-			Assert.True(Scene.StoryRunUntil(() => GameObject.Find("TalkText") != null && Talk == first, 4));
+			Scene.RunUntil(() => GameObject.Find("TalkText") != null && Talk == first, 4);
 			Assert.Null(GameObject.Find("NameWin"));
 			Scene.StoryTap();
 			Assert.Equal("ミナ", GameObject.Find("NameText").GetComponent<Text>().text);
@@ -267,7 +267,7 @@ namespace Game.Tests
 			UnityHost.Frame();
 			TutrialManager tm = GameObject.FindWithTag("Tutrial").GetComponent<TutrialManager>();
 			Text text = tm.transform.Find("TalkText").GetComponent<Text>();
-			Assert.True(Scene.StoryRunUntil(() => text.text.Length > 3, 2));
+			Scene.RunUntil(() => text.text.Length > 3, 2);
 			Assert.StartsWith(text.text, tm.OneTalks[0]);
 			Assert.True(Scene.StoryTapUntil(() => tm.b_Stop, 30));
 			Assert.Equal(5, tm.touchCounter);
@@ -276,14 +276,14 @@ namespace Game.Tests
 			Assert.False(GameObject.Find("BlinkMark").GetComponent<Image>().enabled);
 
 			UnityHost.TapOn(GameObject.Find("Esa"));
-			Assert.True(Scene.StoryRunUntil(() => tm.touchCounter == 6, 2));
+			Scene.RunUntil(() => tm.touchCounter == 6, 2);
 			Assert.Equal(1, Data.i_esaGet);
 			Assert.True(Scene.StoryTapUntil(() => tm.b_Stop, 40));
 			Assert.Equal(12, tm.touchCounter);
 			Scene.StoryTap();
 			Assert.Equal(12, tm.touchCounter);
 			UnityHost.TapOn(GameObject.Find("Akatarou"));
-			Assert.True(Scene.StoryRunUntil(() => tm.touchCounter == 13, 1));
+			Scene.RunUntil(() => tm.touchCounter == 13, 1);
 			Assert.True(Data.i_point > 0);
 			Assert.Null(GameObject.Find("arrow"));
 			Assert.Equal(13, Data.i_select);
@@ -293,10 +293,10 @@ namespace Game.Tests
 			UnityHost.LoadScene("TutrialScene");
 			UnityHost.Frame();
 			tm = GameObject.FindWithTag("Tutrial").GetComponent<TutrialManager>();
-			Assert.True(Scene.StoryRunUntil(() => tm.b_Stop, 5));
+			Scene.RunUntil(() => tm.b_Stop, 5);
 			Assert.Equal(37, tm.touchCounter);
 			Scene.StoryTap();
-			Assert.True(Scene.StoryRunUntil(() => tm == null, 2));
+			Scene.RunUntil(() => tm == null, 2);
 			UnityHost.Frame();
 			tm = GameObject.FindWithTag("Tutrial").GetComponent<TutrialManager>();
 			Assert.Equal("Lv2", GameObject.Find("NameTag").GetComponent<Text>().text);
@@ -326,7 +326,7 @@ namespace Game.Tests
 			Scene.NoErrors();
 
 			UnityHost.LoadScene("EndingScene");
-			Assert.True(Scene.StoryRunUntil(() => GameObject.Find("Text").transform.localPosition.y >= 1200, 30));
+			Scene.RunUntil(() => GameObject.Find("Text").transform.localPosition.y >= 1200, 30);
 			Assert.Equal(new Vector2(550, 700), GameObject.Find("EndBack").GetComponent<RectTransform>().sizeDelta);
 			Scene.StoryReach("TopScene", 5);
 		}

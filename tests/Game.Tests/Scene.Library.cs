@@ -15,9 +15,18 @@ namespace Game.Tests
 		{
 			Boot();
 			if (net) UnityHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+			LibScenes();
+			UnityHost.Frame();
+			return DataManager.Instance;
+		}
+
+		/// <summary>The library's scenes, and the managers' prefabs they use where the room has not
+		/// put its own.</summary>
+		static void LibScenes()
+		{
 			EventManager ev = EventManager.Instance;
-			ev.g_mark = LibImg("mark");
-			ev.g_krkr = Prefab("kira", r => Obj("k", r));
+			if (ev.g_mark == null) ev.g_mark = LibImg("mark");
+			if (ev.g_krkr == null) ev.g_krkr = Prefab("kira", r => Obj("k", r));
 			On("LibMenuScene", LibMenu);
 			On("LibAkatarou", () => LibAka(false));
 			On("LibGohoubi", () => LibGoh(false));
@@ -29,21 +38,15 @@ namespace Game.Tests
 				"Btn/lock:i Main:t Level:t Price:t", "Name:t Price:t", "BuyBtn"));
 			On("LvExercise", () => LvShop(typeof(LvExeKindBack), typeof(LvExeKindListBtn), typeof(LvExeKindConfirmBack),
 				"Name:i Price:t Weight:t Esa_mask/Esa:i", "Name:t Weight:t Price:t ExeBG/Esa:i WinCloseBtn:i", "ExeKBuyBtn"));
-			UnityHost.Frame();
-			return DataManager.Instance;
 		}
 
 		/// <summary>Boots with a named pet, lets the test set the saved state, saves it and
 		/// enters the room with the library's parts (LibRoom).</summary>
 		public static DataManager LibInRoom(Action<DataManager> pet)
 		{
-			DataManager d = LibBoot();
-			d.t_name = "Aka"; d.b_named = true;
-			pet(d);
-			d.SaveData();
-			On("RoomScene", LibRoom);
-			LibLoad("RoomScene");
-			return d;
+			Room(pet, null, LibRoom);
+			LibScenes();
+			return DataManager.Instance;
 		}
 
 		/// <summary>The room (Scene.Room.cs) and what it holds for the library: the library

@@ -17,8 +17,12 @@ public static class Program
 	{
 		float seconds = args.Length > 0 ? float.Parse(args[0], CultureInfo.InvariantCulture) : 10f;
 		UnityHost.Reset(Path.Combine(Path.GetTempPath(), "petgame-example"));
-		SceneManager.sceneLoaded += delegate(Scene s, LoadSceneMode m) { if (s.name == "TopScene") TopScene(); };
-		UnityHost.Build(FirstScene);
+		SceneManager.sceneLoaded += delegate(Scene s, LoadSceneMode m)
+		{
+			if (s.name == "LogoScene") FirstScene();
+			if (s.name == "TopScene") TopScene();
+		};
+		UnityHost.LoadScene("LogoScene");
 		UnityHost.Run(seconds);
 		Console.WriteLine("After " + seconds + " s: scene " + Application.loadedLevelName);
 	}

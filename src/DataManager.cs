@@ -745,6 +745,13 @@ public int i_PlusPoint;				//ポイントexe
 				else i_TimeFev ++;
 				
 				if(SingletonMonoBehaviour<EventManager>.Instance.b_crashed) i_TimeCrad ++;
+				
+				//30分で爆発
+				if(!SingletonMonoBehaviour<EventManager>.Instance.b_cra100 && ++i_TimeCra >= 1800)
+				{
+					SingletonMonoBehaviour<EventManager>.Instance.b_cra100 = true;
+					i_TimeCra = 0;
+				}
 
 				//***********************************
 			}

@@ -11,11 +11,12 @@ public static class Tools
 	//	The world position is kept (SetParent's default), so an object already on screen stays where
 	//	it is under its new parent; callers set the local position afterwards where they need one.
 	//	A child that is not there is passed over: UsemonoCtrl moves "RepearTalk", which its talk has
-	//	already removed by then, on every find.
+	//	already removed by then, on every find. With no parent the child goes to the scene's root,
+	//	as SetParent(null) does.
 	public static void setPapa(GameObject child, GameObject papa)
 	{
 		if (child == null) return;
-		child.transform.SetParent(papa.transform);
+		child.transform.SetParent(papa == null ? null : papa.transform);
 	}
 
 	//	***	座標

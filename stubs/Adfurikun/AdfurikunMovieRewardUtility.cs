@@ -1,7 +1,8 @@
 // Stand-in for the Adfurikun reward-video SDK: an ad service that can't be had here. It reports
 // to the object given to setMovieRewardSrcObject through SendMessage("MovieRewardCallback",
-// ArrayList{status, key, param}), one report a frame: preparing succeeds unless the host's
-// reachability is NotReachable; playing a prepared video reports START, FINISH and CLOSE.
+// ArrayList{status, key, param}): preparing succeeds unless the host's reachability is
+// NotReachable; playing a prepared video reports START, FINISH when the video has played
+// (VIDEO_SECONDS of game time later), CLOSE a second after that, then prepares the next video.
 using System.Collections;
 using UnityEngine;
 
@@ -17,6 +18,7 @@ public class AdfurikunMovieRewardUtility
 	}
 
 	const string KEY = "movie_reward";
+	const float VIDEO_SECONDS = 3f;
 	static AdfurikunMovieRewardUtility s_instance;
 	static AdfurikunMovieRewardUtility() { UnityHost.ResetHooks += delegate { s_instance = null; }; }
 
@@ -47,12 +49,21 @@ public class AdfurikunMovieRewardUtility
 		UnityHost.NextFrame(delegate
 		{
 			Report(ADF_MovieStatus.MOVIE_REWARD_START);
-			UnityHost.NextFrame(delegate
+			After(VIDEO_SECONDS, delegate
 			{
 				Report(ADF_MovieStatus.MOVIE_REWARD_FINISH);
-				UnityHost.NextFrame(delegate { Report(ADF_MovieStatus.MOVIE_REWARD_CLOSE); });
+				After(1f, delegate { Report(ADF_MovieStatus.MOVIE_REWARD_CLOSE); initializeMovieReward(); });
 			});
 		});
+	}
+
+	// Runs the action on the first frame at least the given seconds of game time from now.
+	static void After(float seconds, System.Action action)
+	{
+		float at = Time.time + seconds;
+		System.Action wait = null;
+		wait = delegate { if (Time.time >= at) action(); else UnityHost.NextFrame(wait); };
+		UnityHost.NextFrame(wait);
 	}
 
 	void Report(ADF_MovieStatus status)

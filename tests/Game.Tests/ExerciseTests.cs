@@ -192,7 +192,7 @@ namespace Game.Tests
 			GameObject menu = GameObject.Find("ExerciseMenu");
 			Get<FooterButtons>("ExeDoBtn").ExeDoBtn();
 			Assert.False(Get<Button>("CloseBtn").interactable);
-			UnityHost.Run(0.2f);
+			Scene.RunUntil(() => AdfuriManager.Instance.i_status == 6);
 			Assert.Equal(1, Data.i_ExcPoint);
 			Assert.False(EventManager.Instance.b_AdGet);
 			Assert.True(DateTime.Now.Ticks - Convert.ToInt64(PlayerPrefs.GetString("ADMOVE")) < TimeSpan.TicksPerMinute);

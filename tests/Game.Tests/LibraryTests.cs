@@ -251,8 +251,7 @@ namespace Game.Tests
 			d.i_TimeLvAd = 18000;
 			Scene.LibLoad("LvMenuScene");
 			UnityHost.TapOn(GameObject.Find("tap"));
-			UnityHost.Run(0.5f);
-			Assert.Equal(6, AdfuriManager.Instance.i_status);
+			Scene.RunUntil(() => AdfuriManager.Instance.i_status == 6);
 			Assert.Null(GameObject.Find("akatarou"));
 			Assert.Equal(0, EventManager.Instance.i_tapLvBtn);
 			Assert.Equal("pt1 pt0 pt11 pt12", string.Join(" ", GameObject.Find("GetPointWin/pointBack").transform.Cast<Transform>().Select(t => t.GetComponent<Image>().sprite.name)));

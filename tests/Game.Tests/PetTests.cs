@@ -40,12 +40,13 @@ namespace Game.Tests
 		[Fact]
 		public void AfterACrashTheCrashTapCountOfRepairTapsEndsIt()
 		{
-			// b_cra100 is the crash mode the room's event loop crashes the pet in; one item is
-			// already found, so the orb thrown out is not the first one with its talk.
-			Scene.Room(d => d.Ai_Use[5] = 2);
+			// The clock's 30 minutes set b_cra100, the crash mode the room's event loop crashes the
+			// pet in; one item is already found, so the orb thrown out is not the first one with its talk.
+			Scene.Room(d => { d.Ai_Use[5] = 2; d.i_TimeCra = 1799; });
 			EventManager ev = EventManager.Instance;
-			ev.b_cra100 = true;
+			System.Threading.Thread.Sleep(1000);	// the next wall-clock second
 			Scene.RunUntil(() => ev.b_crash);
+			Assert.Equal(0, DataManager.Instance.i_TimeCra);
 			UnityHost.TapOn(Pet);	// the explosion takes no tap
 			Assert.Equal(0, Pet.GetComponent<AkatarouCtrl>().i_tapRepearCnt);
 			Scene.RunUntil(() => ev.i_CrashTap == 30);

@@ -41,18 +41,17 @@ namespace Game.Tests
 			UnityHost.Frame();
 			Assert.Equal(3, Adfuri.i_status);
 			Assert.False(Bgm.isPlaying);
-			UnityHost.Frame();
+			Scene.RunUntil(() => Adfuri.i_status != 3);
 			Assert.Equal(4, Adfuri.i_status);
 			Assert.Equal("BGM1", Bgm.clip.name);
-			UnityHost.Frame();
-			Assert.Equal(6, Adfuri.i_status);
 
 			UnityHost.SetReachability(NetworkReachability.ReachableViaCarrierDataNetwork);
 			UnityHost.Frame();
 			Assert.Equal(1, Adfuri.i_network);
+			Scene.RunUntil(() => Adfuri.i_status != 4);
+			Assert.Equal(6, Adfuri.i_status);
 			UnityHost.SetReachability(NetworkReachability.NotReachable);
-			AdfurikunMovieRewardUtility.instance.playMovieReward();
-			UnityHost.Frame();
+			UnityHost.Frame();	// the next video fails to prepare
 			Assert.Equal(0, Adfuri.i_network);
 			Assert.Equal(5, Adfuri.i_status);
 			Scene.NoErrors();
@@ -172,20 +171,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void OnIosTheFeverOfferWindowWaitsForTheVideoToEndBeforeTheFlowingObject()
+		public void OnIosTheFeverOfferWaitsForTheVideoToEndBeforeTheFlowingObjectAndTheNextVideoPlays()
 		{
-			Scene.SdkRoom(null, platform: RuntimePlatform.IPhonePlayer);
-			LibraryButtons ok = null;
-			Scene.SdkAdd(c => ok = Scene.Ui("OKBtn", Scene.Ui("FevAdConfirm", c), 0, 0, typeof(Button), typeof(LibraryButtons)).GetComponent<LibraryButtons>());
-			ok.FevAdStartBtn();
-			UnityHost.Frame();
-			UnityHost.Frame();
+			Scene.SdkRoom(d => { Events.b_FeverAdShow = true; d.i_FevAD = 7200; }, platform: RuntimePlatform.IPhonePlayer);
+			BtnFevAdCtrl offer = Scene.SdkGet<BtnFevAdCtrl>("BtnFevAd");
+			offer.FevAdStartBtn();
+			UnityHost.Run(1f);
 			Assert.False(Banner.IsShown);
+			Assert.True(Events.b_FeverAdShow);
 			Assert.Null(GameObject.Find("HAISUIKOU"));
-			UnityHost.Run(0.2f);
-			Assert.NotNull(GameObject.Find("HAISUIKOU"));
-			Assert.Null(GameObject.Find("FevAdConfirm"));
+			Scene.RunUntil(() => GameObject.Find("HAISUIKOU") != null);
+			Assert.True(Logged("fev::完了") && Logged("fev::閉じる"));
+			Assert.True(!Events.b_FeverAdShow && Data.i_FevAD == 0);
 			Assert.True(Banner.IsShown);
+
+			Scene.RunUntil(() => Adfuri.i_status == 1, 1f);	// the next video is ready
+			offer.FevAdStartBtn();
+			Scene.RunUntil(() => Adfuri.i_status == 6);
+			Assert.Equal(2, UnityHost.Logs.Count(l => l.Contains("MOVIE:movie_reward:再生完了")));
 			Scene.NoErrors();
 		}
 
@@ -401,9 +404,10 @@ namespace Game.Tests
 			Assert.Equal(prep, Text("prep"));
 
 			screen.GetComponent<ADFPlayBtnCtrl>().PlayBtnCtrl();
-			UnityHost.Run(0.2f);
+			Scene.RunUntil(() => Adfuri.i_status == 4);
+			UnityHost.Run(0.1f);
 			Assert.Equal("3", Text("proc"));
-			Assert.Equal(6, Adfuri.i_status);
+			Assert.Contains("再生完了", UnityHost.Logs);
 
 			SDKTestBtnCtrl sdk = screen.GetComponent<SDKTestBtnCtrl>();
 			sdk.FelloBtnCtrl();

@@ -747,10 +747,14 @@ public int i_PlusPoint;				//ポイントexe
 				if(SingletonMonoBehaviour<EventManager>.Instance.b_crashed) i_TimeCrad ++;
 				
 				//30分で爆発
-				if(!SingletonMonoBehaviour<EventManager>.Instance.b_cra100 && ++i_TimeCra >= 1800)
+				if(!SingletonMonoBehaviour<EventManager>.Instance.b_cra100)
 				{
-					SingletonMonoBehaviour<EventManager>.Instance.b_cra100 = true;
-					i_TimeCra = 0;
+					i_TimeCra ++;
+					if(i_TimeCra >= 1800)
+					{
+						SingletonMonoBehaviour<EventManager>.Instance.b_cra100 = true;
+						i_TimeCra = 0;
+					}
 				}
 
 				//***********************************

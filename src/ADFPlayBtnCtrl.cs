@@ -54,9 +54,9 @@ public class ADFPlayBtnCtrl : MonoBehaviour
 			t_time += Time.deltaTime;
 			obj.GetComponent<Text>().text = "3";
 			yield return null;
-			// Status 4 ends the wait as played and 5 as failed; any other value keeps polling
-			// every frame.
-			if( AdfuriManager.Instance.i_status == 4 ) 
+			// Status 4, or 6 when the close came right after it, ends the wait as played and 5 as
+			// failed; any other value keeps polling every frame.
+			if( AdfuriManager.Instance.i_status == 4 || AdfuriManager.Instance.i_status == 6 ) 
 			{
 				Debug.Log( "再生完了" );
 				yield break; 

@@ -11,6 +11,7 @@ using UnityEngine.UI;
 public class ADFPrepareBtnCtrl : MonoBehaviour {
 
 	private float	f_time;
+	private IEnumerator ie_doPrepare;
 
 	// Use this for initialization
 	void Start () {
@@ -18,9 +19,10 @@ public class ADFPrepareBtnCtrl : MonoBehaviour {
 	public void PrepareBtnCtrl () 
 	{
 		f_time = 0.0f;
-		// Each press starts one more coroutine without stopping the last, so several may count at
-		// once.
-		StartCoroutine( ie_prepare() );
+		// Stops any earlier count so two coroutines never add to f_time at once.
+		if( ie_doPrepare != null ) { StopCoroutine( ie_doPrepare ); }
+		ie_doPrepare = ie_prepare();
+		StartCoroutine( ie_doPrepare );
 	}
 	private IEnumerator ie_prepare()
 	{

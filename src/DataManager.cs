@@ -645,7 +645,11 @@ public int i_PlusPoint;				//ポイントexe
 		{
 			//リセット
 			i_ExcPoint += (int)time / 3600;
-			i_TimeExp = (int)time % 3600;
+			i_TimeExp -= (int)time % 3600;
+			if(i_TimeExp <= 0){
+				i_ExcPoint += 1;
+				i_TimeExp += 3600;
+			}
 			if(i_ExcPoint >= 3){
 				i_ExcPoint = 3;
 				i_TimeExp = 0;
@@ -657,9 +661,9 @@ public int i_PlusPoint;				//ポイントexe
 			i_TimeExp -= (int)time;
 			
 			//1Fで3600消費するかもしれないから
-			if(i_TimeExp > 3600){
+			if(i_TimeExp <= 0){
 					i_ExcPoint += 1;
-					i_TimeExp = i_TimeExp % 3600;
+					i_TimeExp += 3600;
 					if(i_ExcPoint >= 3)
 					{
 						i_ExcPoint = 3;

@@ -1213,8 +1213,8 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 		}
 		obj.transform.FindChild ("Akatarou").GetComponent<Image> ().enabled = false;
 		obj.transform.FindChild ("ResultPanel").transform.FindChild ("weight").GetComponent<Text> ().text = "体重：+" + SingletonMonoBehaviour<DataManager>.Instance.f_exercise.ToString ("F1") + "g";
-		// The "#,#" format prints nothing for 0, so a zero gain shows as "AP：+AP".
-		obj.transform.FindChild ("ResultPanel").transform.FindChild ("point").GetComponent<Text> ().text = "AP：+" + string.Format ("{0:#,#}", SingletonMonoBehaviour<DataManager>.Instance.i_exercise) + "AP";
+		// "#,0" groups the thousands and still prints a zero gain as "0".
+		obj.transform.FindChild ("ResultPanel").transform.FindChild ("point").GetComponent<Text> ().text = "AP：+" + string.Format ("{0:#,0}", SingletonMonoBehaviour<DataManager>.Instance.i_exercise) + "AP";
 		
 		obj.transform.FindChild ("ResultPanel").GetComponent<Image> ().enabled = false;
 		obj.transform.FindChild ("ResultPanel").transform.FindChild ("weight").GetComponent<Text> ().enabled = false;

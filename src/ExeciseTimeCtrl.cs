@@ -27,8 +27,8 @@ public class ExeciseTimeCtrl : MonoBehaviour {
                     GameObject.Find("ExeDoBtn").GetComponent<Button>().interactable = false;
                 }
             }
-        } else if (Application.loadedLevelName != "TutrialScene") {
-            // Outside the tutorial the do button is looked up by name and must exist.
+        } else if (Application.loadedLevelName != "TutrialScene" && GameObject.Find("ExeDoBtn") != null) {
+            // Outside the tutorial the do button is enabled again, unless the buy layout removed it.
             GameObject.Find ("ExeDoBtn").GetComponent<Button>().interactable = true;
         }
         // From seconds: 3725 gives 1 hour, 62 minutes that become 2 after the modulo, and 5

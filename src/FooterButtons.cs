@@ -244,7 +244,7 @@ public class FooterButtons : MonoBehaviour
             // the video is running.
             GetComponent<Button>().interactable = false;
             GameObject.Find("ExeBuyBtn").GetComponent<Button>().interactable = false;
-            GameObject.Find("CloseBtn").GetComponent<Button>().interactable = false;
+            GameObject.Find("ExeCloseBtn").GetComponent<Button>().interactable = false;
             StartCoroutine(ie_testAdExe());
         }
         else

@@ -41,8 +41,9 @@ public class LoginBonusCtrl : MonoBehaviour
 	{
 		if (col.gameObject.tag == "Touch") {
 			touchAction ();
-			// Disabled so a second touch cannot start the sequence twice.
-			this.gameObject.GetComponent<CircleCollider2D> ().enabled = false;
+			// Disabled so a second touch cannot start the sequence twice; a touch that the crash
+			// turned away leaves it on.
+			this.gameObject.GetComponent<CircleCollider2D> ().enabled = SingletonMonoBehaviour<EventManager>.Instance.b_crash || SingletonMonoBehaviour<EventManager>.Instance.b_crashed;
 		}
 	}
 

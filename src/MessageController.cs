@@ -65,8 +65,9 @@ public class MessageController : MonoBehaviour
 
     /// <summary>
     /// Moving forward closes and opens every step between the current view and the target. Jumping
-    /// from the launcher to the detail view therefore also opens and closes the list. Index 0 is
-    /// rejected, and CloseView is the way back.
+    /// from the launcher to the detail view therefore also opens and closes the list. A target at
+    /// or behind the current view is first stepped back below with CloseView, so the detail opened
+    /// again loads its new message. Index 0 is rejected.
     /// </summary>
     public void OpenView(int index) {
         if (index <= 0 || index > viewStates.Count - 1) {
@@ -79,6 +80,10 @@ public class MessageController : MonoBehaviour
         
         if (currentIndex == viewStates.Count && index == viewStates.Count) {
             return;
+        }
+        
+        while (currentIndex >= index) {
+            CloseView();
         }
         
         for (int i = currentIndex; i < index; i++) {

@@ -597,7 +597,7 @@ public class NewRoomBackCtrl : MonoBehaviour
                 if (SingletonMonoBehaviour<EventManager>.Instance.b_haisuiko && !SingletonMonoBehaviour<EventManager>.Instance.b_haiFlow && GameObject.Find("HAISUIKOU") == null)
                 {
                     // 海水浴中判定
-                    if (!SingletonMonoBehaviour<EventManager>.Instance.b_crashed || !SingletonMonoBehaviour<EventManager>.Instance.b_crash)
+                    if (!SingletonMonoBehaviour<EventManager>.Instance.b_crashed && !SingletonMonoBehaviour<EventManager>.Instance.b_crash)
                     {
                         SingletonMonoBehaviour<EventManager>.Instance.FlowHaisuikou(1);
                         SingletonMonoBehaviour<EventManager>.Instance.b_haiFlow = true;

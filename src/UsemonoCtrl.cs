@@ -46,7 +46,7 @@ public class UsemonoCtrl : MonoBehaviour
 
 		Tools.setLocalScale(gameObject, Vector3.one * 0.8f);
 
-		GetComponent<BoxCollider2D>().enabled = true;
+		GetComponent<BoxCollider2D>().enabled = false;
 		kiraStart( gameObject,  0.3f );
 
 		if( b_first )

@@ -139,9 +139,9 @@ namespace Game.Tests
 		[Fact]
 		public void TwoHoursAwayCreditExercisePointsFoodFeverAndTheAdCounters()
 		{
-			Set(D, "i_ExcPoint", 0, "i_TimeFev", 100, "i_FevAD", 10, "i_TimeLvAd", 20);
+			Set(D, "i_ExcPoint", 0, "i_TimeExp", 3600, "i_TimeFev", 100, "i_FevAD", 10, "i_TimeLvAd", 20);
 			DataManager d = Again(7800);
-			Assert.Equal(new[] { 2, 600, 5, 100, 7810, 7820 }, new[] { d.i_ExcPoint, d.i_TimeExp, d.i_dispEsa, d.i_TimeFev, d.i_FevAD, d.i_TimeLvAd });
+			Assert.Equal(new[] { 2, 3000, 5, 100, 7810, 7820 }, new[] { d.i_ExcPoint, d.i_TimeExp, d.i_dispEsa, d.i_TimeFev, d.i_FevAD, d.i_TimeLvAd });
 			Assert.True(E.b_haisuiko);
 			Scene.NoErrors();
 		}
@@ -157,6 +157,10 @@ namespace Game.Tests
 			d = Again(7);
 			Assert.Equal(new[] { 1, 993, 3605, 2 }, new[] { d.i_ExcPoint, d.i_TimeExp, d.i_TimeFev, d.i_dispEsa });
 			Assert.True(E.b_haisuiko);
+
+			Set(d, "i_ExcPoint", 1, "i_TimeExp", 100);
+			d = Again(300);	// past the countdown: a point, and the next hour less what is left over
+			Assert.Equal(new[] { 2, 3400 }, new[] { d.i_ExcPoint, d.i_TimeExp });
 			Scene.NoErrors();
 		}
 

@@ -191,7 +191,7 @@ namespace Game.Tests
 
 			GameObject menu = GameObject.Find("ExerciseMenu");
 			Get<FooterButtons>("ExeDoBtn").ExeDoBtn();
-			Assert.False(Get<Button>("CloseBtn").interactable);
+			Assert.False(Get<Button>("ExeCloseBtn").interactable);
 			Scene.RunUntil(() => AdfuriManager.Instance.i_status == 6);
 			Assert.Equal(1, Data.i_ExcPoint);
 			Assert.False(EventManager.Instance.b_AdGet);
@@ -222,9 +222,7 @@ namespace Game.Tests
 			Assert.Equal(Color.white, Get<Image>("ExerciseMenu").color);
 			Assert.Equal(0, Data.i_ExcPoint);
 
-			// Clicked after this frame's Updates, as the EventSystem may: before them, the menu's
-			// time display looks for the do button it removed at 0 points (ExeciseTimeCtrl.cs:32).
-			Get<CloseButtons>("ExeCloseBtn").Invoke("CloseBuyConfirm", 0);
+			Get<CloseButtons>("ExeCloseBtn").CloseBuyConfirm();
 			UnityHost.Frame();
 			Assert.Equal(3, Data.i_ExcPoint);
 			Assert.Equal(3, PlayerPrefs.GetInt("ExePoint"));
@@ -252,6 +250,10 @@ namespace Game.Tests
 			OpenMenu();
 			Assert.Null(GameObject.Find("ExeDoBtn"));
 			Assert.Null(GameObject.Find("CloseBtn"));
+			Data.i_ExcPoint = 1;	// a point won back while the menu is open
+			UnityHost.Frame();
+			Scene.NoErrors();
+			Data.i_ExcPoint = 0;
 			GameObject buy = GameObject.Find("ExeBuyBtn");
 			Assert.Equal(new Vector3(-85, -208, 0), buy.transform.localPosition);
 			Assert.Same(buy.GetComponent<ExePBuyBtnCtrl>().s_buy2, buy.GetComponent<Image>().sprite);

@@ -132,6 +132,10 @@ namespace Game.Tests
 		{
 			Scene.Room();
 			Data.i_TimeFev = 3602;
+			Events.b_crash = true;	// no flowing object while the pet is crashing
+			UnityHost.Run(3f);
+			Assert.Null(GameObject.Find("HAISUIKOU"));
+			Events.b_crash = false;
 			Scene.RunUntil(() => GameObject.Find("HAISUIKOU") != null);
 			Assert.True(Events.b_haiFlow);
 			Assert.Empty(Foods);
@@ -164,6 +168,10 @@ namespace Game.Tests
 				Scene.Room(d => { NewDay(); d.i_point = 50; d.f_weight = weight; });
 				GameObject cake = GameObject.Find("HOLLCAKE");
 				Assert.True(Data.b_FirstTime);
+				Events.b_crash = true;	// a tap the crash turns away leaves the cake for later
+				UnityHost.TapOn(cake);
+				Assert.True(cake.GetComponent<CircleCollider2D>().enabled);
+				Events.b_crash = false;
 				UnityHost.TapOn(cake);
 				Scene.RunUntil(() => cake == null);
 				Assert.Equal(150, Data.i_point);

@@ -370,6 +370,14 @@ namespace Game.Tests
 			Assert.Equal("http://x/m2", web.Url);
 			Assert.True(web.Visible);
 			Assert.EndsWith(" (未読 1 件)", Unread(inbox));
+			inbox.onLaunchFromMessage("{\"id\":\"m3\"}");	// while m2 is open
+			UnityHost.Frame();
+			Assert.Equal("http://x/m3", web.Url);
+			Assert.True(web.Visible);
+			inbox.OpenView(1);
+			UnityHost.Frame();
+			Assert.False(web.Visible);
+			Assert.True(inbox.MessageListTransform.gameObject.activeSelf);
 			Scene.NoErrors();
 		}
 

@@ -304,7 +304,7 @@ public class AkatarouTalkCtrl : MonoBehaviour {
 
 		Tools.setPapa(cloneblack,GameObject.Find("BackGround"));
 		Tools.setLocalPosition(cloneblack,Vector3.zero);
-		// Scale is zero here; the overlay is not resized anywhere else in this method.
+		// Vector3.zero gives the overlay its natural scale (Tools.setLocalScale).
 		Tools.setLocalScale(cloneblack,Vector3.zero);
 		cloneblack.GetComponent<Image>().color = new Color(0f,0f,0f,0f);
 
@@ -326,9 +326,6 @@ public class AkatarouTalkCtrl : MonoBehaviour {
 		}
 
 
-		// Text input is freed while the screen is still black, before the fade out, unlike the
-		// version in KaiTalkCtrl.
-		SingletonMonoBehaviour<DataManager>.Instance.b_novelStop = false;
 		//背景をかえる
 		Tools.setLocalScale(back,Vector3.one);
 		Tools.setLocalPosition(back,Vector3.zero);
@@ -354,6 +351,8 @@ public class AkatarouTalkCtrl : MonoBehaviour {
 
 		Destroy(cloneblack);
 
+		// Text input is freed only after the fade out, as in KaiTalkCtrl.
+		SingletonMonoBehaviour<DataManager>.Instance.b_novelStop = false;
 		TalkBackCtrl.SetActive(true);
 		// Advances to the next line automatically, so the reader does not have to tap again after
 		// the fade.

@@ -44,7 +44,7 @@ public class GULibItemCtrl : MonoBehaviour
             pos004.localPosition += new Vector3(6, 6, 0);
             yield return new WaitForSeconds(0.02f);
             var pos005 = gameObject.GetComponent<RectTransform>();
-            pos005.localPosition += new Vector3(3, -3, 0);
+            pos005.localPosition += new Vector3(-3, -3, 0);
         }
     }
     void GetAction(GameObject obj)
@@ -67,7 +67,7 @@ public class GULibItemCtrl : MonoBehaviour
             // time runs from 0 to just past 1. Lerp clamps it, so the last frame writes the end
             // color exactly.
             float time = (Time.time - start_time) / move_time;
-            obj.GetComponent<UnityEngine.UI.Image>().color = new Color(Vector3.Lerp(vstart, vend, time).x, Vector3.Lerp(vstart, vend, time).x, Vector3.Lerp(vstart, vend, time).x, 1f);
+            obj.GetComponent<UnityEngine.UI.Image>().color = new Color(Vector3.Lerp(vstart, vend, time).x, Vector3.Lerp(vstart, vend, time).y, Vector3.Lerp(vstart, vend, time).z, 1f);
             if (time > 1)
             {
                 break;

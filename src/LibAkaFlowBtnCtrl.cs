@@ -192,9 +192,8 @@ public class LibAkaFlowBtnCtrl : MonoBehaviour {
 		// Setting 2 makes later taps open the zoom right away and survives through DataManager.
 		SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[i_aka] = 2;//新規フラグを折る
 
-		// FindChild returns null when there is no NEW child, so .gameObject would throw before the
-		// null check runs.
-		if (this.gameObject.transform.FindChild ("NEW").gameObject != null) {
+		// A second tap's reveal finds the NEW child already gone.
+		if (this.gameObject.transform.FindChild ("NEW") != null) {
 			Destroy( this.gameObject.transform.FindChild ("NEW").gameObject );
 		}
 		aka.transform.parent.GetComponent<Image> ().sprite = s_image;

@@ -448,14 +448,14 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         // Picks the share picture by level. Levels 0–7 map straight to an index (level 3 → st[3]).
-        // Levels 8–12 and the non-happy branch above 12 subtract 8 (level 10 → st[2], level 14 →
-        // st[6]). Happy levels above 12 subtract 5 (level 14 → st[9]). If i_chara is outside 0–3,
-        // st stays null and indexing throws.
+        // Levels 8–11 and the non-happy branch from 12 subtract 8 (level 10 → st[2], level 14 →
+        // st[6]). Happy levels from 12 subtract 5 (level 12 → st[7], level 14 → st[9]). If i_chara
+        // is outside 0–3, st stays null and indexing throws.
         if (i_lv < 8)
         {
             s_pict = st[i_lv];
         }
-        else if (12 < i_lv)
+        else if (11 < i_lv)
         {
             if (b_happy)
             {

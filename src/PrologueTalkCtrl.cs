@@ -144,8 +144,7 @@ public class PrologueTalkCtrl : MonoBehaviour {
         obj.name = "Black";
         Tools.setPapa(obj,GameObject.Find("BackGround"));
         Tools.setLocalPosition(obj, Vector3.zero);
-        // Scale starts at zero, so the overlay takes no space until its prefab or layout gives it
-        // size.
+        // Vector3.zero gives the overlay its natural scale (Tools.setLocalScale).
         Tools.setLocalScale(obj, Vector3.zero);
         obj.GetComponent<Image>().color = new Color(0,0,0,0);
 

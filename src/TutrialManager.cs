@@ -50,9 +50,9 @@ public class TutrialManager : MonoBehaviour
 		// stopped rather than at page zero.
 		touchCounter = SingletonMonoBehaviour<DataManager>.Instance.i_select;
 
-		// From index 24 on, the level-up has already happened, so the name plate must show the
+		// From index 25 on, the level-up has already happened, so the name plate must show the
 		// upgraded state on re-entry.
-		if (SingletonMonoBehaviour<DataManager>.Instance.i_select >= 24 && Application.loadedLevelName == "TutrialScene") {
+		if (SingletonMonoBehaviour<DataManager>.Instance.i_select >= 25 && Application.loadedLevelName == "TutrialScene") {
 			GameObject.Find ("NameTag").GetComponent<Text> ().text = "Lv2";
 			GameObject.Find ("NameTxt").GetComponent<Text> ().text = "垢太郎もち";
 		}
@@ -414,6 +414,8 @@ public class TutrialManager : MonoBehaviour
 	}
 
 	IEnumerator ie_backTutrial () {
+		// The tap that finished typing the page ends this frame; the wait takes the next one.
+		yield return null;
 		while (true) {
 			if (Input.GetMouseButtonDown (0)) {
 				break;
@@ -436,6 +438,8 @@ public class TutrialManager : MonoBehaviour
 		b_Stop = false;
 	}
 	IEnumerator ie_LevTap () {
+		// The tap that finished typing the page ends this frame; the wait takes the next one.
+		yield return null;
 		while (true) {
 			if (Input.GetMouseButtonDown (0)) {
 				break;
@@ -463,6 +467,8 @@ public class TutrialManager : MonoBehaviour
 		b_Stop = false;
 	}
 	IEnumerator ie_ExeTap () {
+		// The tap that finished typing the page ends this frame; the wait takes the next one.
+		yield return null;
 		while (true) {
 			if (Input.GetMouseButtonDown (0)) {
 				break;

@@ -190,7 +190,7 @@ public class YutoTalkCtrl : MonoBehaviour {
                     Tools.SpriteResize(aka,As_Yto12[2]);
                     break;
                 case 7:
-                    Tools.SpriteResize(aka,As_Yto12[2]);
+                    Tools.SpriteResize(aka,As_Yto12[3]);
                     break;
                 case 11:
                     Tools.SpriteResize(aka,As_Yto12[4]);

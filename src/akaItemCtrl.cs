@@ -62,16 +62,17 @@ public class akaItemCtrl : MonoBehaviour
 		m_t = 0.5f;
 		while (true) {
 			float t = (Time.time - s_t) / m_t;
-			// The alpha is taken from the x of the lerp; y and z are unused.
-			g_check.GetComponent<UnityEngine.UI.Image>().color =  new Color(1f,1f,1f,Vector3.Lerp (fop, top, t).x);
-			g_check.transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Image>().color =  new Color(1f,1f,1f,Vector3.Lerp (fop, top, t).x);
+			// The alpha is taken from the x of the lerp; y and z are unused. An entry without a
+			// "Check" child only waits out this phase.
+			if (g_check != null) {
+				g_check.GetComponent<UnityEngine.UI.Image>().color =  new Color(1f,1f,1f,Vector3.Lerp (fop, top, t).x);
+				g_check.transform.GetChild(0).gameObject.GetComponent<UnityEngine.UI.Image>().color =  new Color(1f,1f,1f,Vector3.Lerp (fop, top, t).x);
+			}
 			if (t > 1f) {
 				break;
 			}
 			yield return null;
 		}
-		// g_check is required here; an entry without a "Check" child leaves it null and this phase
-		// throws.
 		Destroy (g_check);
 
 		fop = new Vector3 (0f, 0f, 0f);

@@ -206,6 +206,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AnEntryWithNoCheckMarkStillBrightensAndZoomsAndAShakingItemComesBack()
+		{
+			Scene.Fx(Scene.ItemProtos);
+			Find("2").transform.Find("Check").name = "Mark";
+			UnityHost.PressKey(KeyCode.Alpha2);
+			UnityHost.Run(2.5f);
+			Assert.Equal(Color.white, Tint("fig2"));
+			Assert.Equal("AkaLibCanvas", Parent("akaZoom(Clone)"));
+
+			Vector3 home = Pos("Image1");
+			Find("Image1").SendMessage("Viberation", null);
+			for (int f = 0; f < 30 * 30; f++)	// 30 s: ten shakes or more
+			{
+				UnityHost.Frame();
+				Assert.InRange(Pos("Image1").x, home.x - 6, home.x + 6);
+			}
+			Scene.NoErrors();
+		}
+
+		[Fact]
 		public void LevelUpPrototypeBringsThePetCentreDarkensItThenShowsTheChartAndStars()
 		{
 			Scene.Fx(Scene.LevelUpProto);

@@ -455,10 +455,13 @@ namespace Game.Tests
 			Assert.True(Data.b_tweet && Events.b_share);
 
 			Data.b_tweet = Events.b_share = false;
+			LibraryManager.Instance.i_chara = 1; LibraryManager.Instance.b_happy = true;
+			LibraryManager.Instance.i_level = 12;	// the happy ending's picture, after the seven of levels 8-14
 			Image aka = Scene.SdkGet<Image>("ZoomAka");
 			win.transform.Find("LINEBtn").GetComponent<LibraryButtons>().ShareBtn(false);
 			UnityHost.Run(0.2f);
 			Assert.StartsWith("SocialConnector: Line post", UnityHost.Logs.Last(l => l.StartsWith("SocialConnector")));
+			Assert.Contains("As_Twe_y7 (UnityEngine.Sprite)", UnityHost.Logs);
 			Assert.True(Data.b_tweet && Events.b_share);
 			Assert.Null(GameObject.Find("ConfirmMenu"));
 			Assert.Equal(Color.white, aka.color);

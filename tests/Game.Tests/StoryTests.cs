@@ -293,8 +293,10 @@ namespace Game.Tests
 			UnityHost.LoadScene("TutrialScene");
 			UnityHost.Frame();
 			tm = GameObject.FindWithTag("Tutrial").GetComponent<TutrialManager>();
-			Scene.RunUntil(() => tm.b_Stop, 5);
-			Assert.Equal(37, tm.touchCounter);
+			Scene.RunUntil(() => tm.touchCounter == 37, 5);
+			Scene.StoryTap();	// types the page out: that starts the wait for a tap, and is not its tap
+			UnityHost.Run(1.5f);
+			Assert.True(tm != null && tm.b_Stop);
 			Scene.StoryTap();
 			Scene.RunUntil(() => tm == null, 2);
 			UnityHost.Frame();

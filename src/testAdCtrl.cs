@@ -19,10 +19,10 @@ public class testAdCtrl : MonoBehaviour
 	/// </summary>
 	IEnumerator testShare()
 	{
-		File.Delete(Application.persistentDataPath + "/image.png");
-		Application.CaptureScreenshot("image.png");
 		// On the mobile platforms a relative screenshot name is written under persistentDataPath.
 		string imagePath = Application.persistentDataPath + "/image.png";
+		File.Delete(imagePath);
+		Application.CaptureScreenshot("image.png");
 		yield return null;
 		string body = "っっっっってtsておしちおせsといせ";
 

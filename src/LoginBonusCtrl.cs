@@ -115,6 +115,9 @@ public class LoginBonusCtrl : MonoBehaviour
 	}
 
 	IEnumerator ie_Point(){
+		// Taken again as the count starts, so points won while the cake waited are kept.
+		i_NowAP = SingletonMonoBehaviour<DataManager>.Instance.i_point;
+		i_TotalAP = i_NowAP + SingletonMonoBehaviour<DataManager>.Instance.i_LoginAP;
 		ie_doPointMove = ie_pointMove ();
 		StartCoroutine (ie_doPointMove);
 		float s_t = Time.time;

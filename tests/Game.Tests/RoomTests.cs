@@ -172,9 +172,10 @@ namespace Game.Tests
 				UnityHost.TapOn(cake);
 				Assert.True(cake.GetComponent<CircleCollider2D>().enabled);
 				Events.b_crash = false;
+				UnityHost.TapOn(GameObject.Find("Akatarou"));	// a pat while the cake waits is kept
 				UnityHost.TapOn(cake);
 				Scene.RunUntil(() => cake == null);
-				Assert.Equal(150, Data.i_point);
+				Assert.Equal(150 + Data.i_PlusPoint, Data.i_point);
 				Assert.False(Data.b_FirstTime);
 				if (weight < 1.75f)
 				{

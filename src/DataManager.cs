@@ -99,8 +99,8 @@ public int i_PlusPoint;				//ポイントexe
 	public long l_NowTime;
 	public long l_LastTime;
 	public long l_FirstTime;
-	private long l_NewResult;
-	private long l_OldResult;
+	private long l_NowSecond;
+	private long l_LastSecond;
 	public bool b_FirstTime;
 	
 	public int i_TimeExp = 3600;
@@ -693,9 +693,9 @@ public int i_PlusPoint;				//ポイントexe
 		
 		//1秒ごとに処理
 		
-		l_NewResult = l_NowTime / 10000000;
+		l_NowSecond = l_NowTime / 10000000;
 		
-		if(l_NewResult != l_OldResult)
+		if(l_NowSecond != l_LastSecond)
 		{
 			//エサ再生用
 			if(b_roomin && Application.loadedLevelName != "RoomScene"){
@@ -763,7 +763,7 @@ public int i_PlusPoint;				//ポイントexe
 
 				//***********************************
 			}
-			l_OldResult = l_NewResult;
+			l_LastSecond = l_NowSecond;
 		}
 	}
 	

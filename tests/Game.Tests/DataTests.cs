@@ -29,7 +29,7 @@ namespace Game.Tests
 		// One new wall-clock second for TimeUpdate: its last-second counter is cleared.
 		static void Tick()
 		{
-			typeof(DataManager).GetField("l_OldResult", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(D, 0L);
+			typeof(DataManager).GetField("l_LastSecond", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(D, 0L);
 			UnityHost.Frame();
 		}
 
@@ -105,7 +105,7 @@ namespace Game.Tests
 			do
 			{
 				second = DateTime.Now.Ticks / 10000000;
-				typeof(DataManager).GetField("l_OldResult", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(D, second);
+				typeof(DataManager).GetField("l_LastSecond", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(D, second);
 				D.i_ShowAD = 0;
 				UnityHost.Frame(); UnityHost.Frame();
 			} while (DateTime.Now.Ticks / 10000000 != second);

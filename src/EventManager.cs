@@ -263,9 +263,9 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 		// gives 2 rounds, so the list grows from 6 to 12 entries, and each of the last three
 		// appears 3 times.
 		int i_all = EsaList.Count;
-		int i_hai = i_all - 4;
+		int i_rounds = i_all - 4;
 		if (i_all >= 5) {
-			for (int i = 0; i < i_hai; i++) {
+			for (int i = 0; i < i_rounds; i++) {
 				EsaList.Add(EsaList[i_all - 1]);
 				EsaList.Add(EsaList[i_all - 2]);
 				EsaList.Add(EsaList[i_all - 3]);
@@ -1437,13 +1437,13 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 	/// entry.
 	/// </summary>
 	public void showLibMark(){
-		bool b_p = false;
+		bool b_new = false;
 		for (int j = 0; j < SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka.Length; j ++) {
 			if(SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[j] == 1){
-				b_p = true;
+				b_new = true;
 			}
 		}
-		if (!b_p) {
+		if (!b_new) {
 			return;
 		}
 		GameObject obj = Instantiate (g_mark, Vector3.zero, Quaternion.identity)as GameObject;

@@ -353,11 +353,11 @@ public class QuestManager : SingletonMonoBehaviour<QuestManager>
         // Needs an active object named by the 1-based number, with a child "stamp" holding an
         // Image. If either is missing this throws, and the flag, the save and the touch re-enable
         // below never run.
-        GameObject dog = GameObject.Find(no + string.Empty);
+        GameObject cell = GameObject.Find(no + string.Empty);
         GameObject stamp = Instantiate(g_Stamp, Vector3.zero, Quaternion.identity) as GameObject;
-        stamp.GetComponent<UnityEngine.UI.Image>().sprite = dog.transform.FindChild("stamp").GetComponent<UnityEngine.UI.Image>().sprite;
+        stamp.GetComponent<UnityEngine.UI.Image>().sprite = cell.transform.FindChild("stamp").GetComponent<UnityEngine.UI.Image>().sprite;
         stamp.name = "STAMP";
-        Tools.setPapa(stamp, dog);
+        Tools.setPapa(stamp, cell);
         Tools.setLocalScale(stamp, Vector3.one * 0.8f);
         Tools.setLocalPosition(stamp, Vector3.zero);
         Tools.setPapa(stamp, papa);

@@ -80,8 +80,8 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager>
             Vector3 pos = Input.mousePosition;
             // mousePosition has z 0, so the point is taken at zero distance from the camera.
             pos = Camera.main.ScreenToWorldPoint(pos);
-            GameObject enemy_ = Instantiate(touch, pos, Quaternion.identity) as GameObject;
-            enemy_.layer = this.i_Layer;
+            GameObject touchObj = Instantiate(touch, pos, Quaternion.identity) as GameObject;
+            touchObj.layer = this.i_Layer;
             
         }
 

@@ -56,13 +56,13 @@ public class Pinch : MonoBehaviour
 
 
 		// A zero baseline distance (t1 starting on c1) divides by zero here.
-		float f_tmp = Vector3.Distance (po1, c1.GetComponent<RectTransform> ().localPosition) / f_firstDistance * f_fitstScale ;
+		float f_scale = Vector3.Distance (po1, c1.GetComponent<RectTransform> ().localPosition) / f_firstDistance * f_fitstScale ;
 		// Scale is limited to 1..2; values outside are ignored rather than clamped. Example:
 		// distance 150 against 100 at scale 1 gives 1.5.
-		if (f_tmp < 1 || f_tmp > 2) {
+		if (f_scale < 1 || f_scale > 2) {
 			return;
 		}
-		GameObject.Find ("Main").GetComponent<RectTransform> ().localScale = new Vector3 (f_tmp,f_tmp,f_tmp);
+		GameObject.Find ("Main").GetComponent<RectTransform> ().localScale = new Vector3 (f_scale,f_scale,f_scale);
 
 	
 

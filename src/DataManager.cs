@@ -713,7 +713,7 @@ public int i_PlusPoint;				//ポイントexe
 			
 			// After 7200 seconds (two hours), the fever ad is flagged, but only while
 			// AdfuriManager reports status 1.
-			if(i_FevAD >= 7200 && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1)
+			if(i_FevAD >= 7200 && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH)
 			{
 				SingletonMonoBehaviour<EventManager>.Instance.b_FeverAdShow = true;
 			}

@@ -1439,7 +1439,7 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 	public void showLibMark(){
 		bool b_new = false;
 		for (int j = 0; j < SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka.Length; j ++) {
-			if(SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[j] == 1){
+			if(SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[j] == (int)DataManager.LIB_STATUS.NEW){
 				b_new = true;
 			}
 		}

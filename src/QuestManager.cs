@@ -367,7 +367,7 @@ public class QuestManager : SingletonMonoBehaviour<QuestManager>
         SoundManager.Instance.PlaySE(18);
         // no - 1 turns the 1-based number back into the slot. The value 2 marks it stamped before
         // saving.
-        DataManager.Instance.Ai_Goh[no - 1] = 2;
+        DataManager.Instance.Ai_Goh[no - 1] = (int)DataManager.LIB_STATUS.MOVED;
         
         EventManager.Instance.showLibMark();
         // Saving here stores the slot as 2, so the popup is not shown again.

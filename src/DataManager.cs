@@ -1371,7 +1371,7 @@ public int i_PlusPoint;				//ポイントexe
 		
 		l_FirstTime = System.Convert.ToInt64(s_TimeFirstPlay);
 		
-		System.DateTime t_target = new System.DateTime((long)(l_FirstTime));
+		System.DateTime t_target = new System.DateTime(l_FirstTime);
 		System.TimeSpan t_aday = new System.TimeSpan(24,00,00); //24h*1day
 		if(t_target.Hour < 5) t_aday = new System.TimeSpan(00,00,1);
 		

@@ -348,8 +348,6 @@ public int i_PlusPoint;				//ポイントexe
 		// The ad timestamp starts 24 hours in the past, as ticks in a string.
 		s_TimeAd = (System.DateTime.Now - new System.TimeSpan(24, 0, 0)).Ticks.ToString();
 
-		long test = System.Convert.ToInt64(s_TimeAd);
-
 		// DataCheck only looks for the LAST key, which SaveData always writes, so any earlier save
 		// triggers a full load, including TimeCalc.
 		if (DataCheck()) LoadData();

@@ -440,7 +440,7 @@ public class EventManager : SingletonMonoBehaviour<EventManager>
 		yield return StartCoroutine(ie_lvAkaCenter ());
 		//	***	Animation座標変更
 		if (SingletonMonoBehaviour<DataManager>.Instance.i_level == 7 || SingletonMonoBehaviour<DataManager>.Instance.i_level == 13) {
-			GameObject dammy = Instantiate(g_dummy,Vector3.zero,Quaternion.identity)as GameObject;
+			Instantiate(g_dummy,Vector3.zero,Quaternion.identity);
 		}
 		AkaMoveStop ();
 		yield return StartCoroutine (ie_lvAkaChange ());

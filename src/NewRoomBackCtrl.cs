@@ -103,44 +103,44 @@ public class NewRoomBackCtrl : MonoBehaviour
 
 
 
-        Text namenamename = GameObject.Find("NameTxt").GetComponent<Text>();
+        Text nameTxt = GameObject.Find("NameTxt").GetComponent<Text>();
 
         switch (SingletonMonoBehaviour<DataManager>.Instance.i_chara) {
             case 0:
-                namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level];
+                nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level];
                 break;
             case 1:
                 if (SingletonMonoBehaviour<DataManager>.Instance.i_level < 11) {
-                    namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level];
+                    nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level];
                 } else {
                     if (SingletonMonoBehaviour<DataManager>.Instance.b_happy) {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level]; 
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level]; 
                     } else {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level + 3];
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level + 3];
 
                     }
                 }
                 break;
             case 2:
                 if (SingletonMonoBehaviour<DataManager>.Instance.i_level < 11) {
-                    namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10];
+                    nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10];
                 } else {
                     if (SingletonMonoBehaviour<DataManager>.Instance.b_happy) {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10]; 
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10]; 
                     } else {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10 + 3];
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+10 + 3];
 
                     }
                 }
                 break;
             case 3:
                 if (SingletonMonoBehaviour<DataManager>.Instance.i_level < 11) {
-                    namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20];
+                    nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20];
                 } else {
                     if (SingletonMonoBehaviour<DataManager>.Instance.b_happy) {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20]; 
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20]; 
                     } else {
-                        namenamename.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20 + 3];
+                        nameTxt.text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName [SingletonMonoBehaviour<DataManager>.Instance.i_level+20 + 3];
 
                     }
                 }

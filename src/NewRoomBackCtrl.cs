@@ -98,8 +98,7 @@ public class NewRoomBackCtrl : MonoBehaviour
         }
 
 
-        int i_lvdebug = SingletonMonoBehaviour<DataManager>.Instance.i_level+1;
-        GameObject.Find("NameTag").GetComponent<Text>().text = "Lv" + i_lvdebug;
+        GameObject.Find("NameTag").GetComponent<Text>().text = "Lv" + (SingletonMonoBehaviour<DataManager>.Instance.i_level+1);
 
 
 

@@ -33,10 +33,9 @@ public class ExeciseTimeCtrl : MonoBehaviour {
         }
         // From seconds: 3725 gives 1 hour, 62 minutes that become 2 after the modulo, and 5
         // seconds, shown as 01:02:05.
-        Hour = (int)(SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp / 3600);
-        Minitue = (int)(SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp / 60);
-        // The cast is applied before the modulo, so seconds are taken from the whole-number value.
-        Second = (int)SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp % 60;
+        Hour = SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp / 3600;
+        Minitue = SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp / 60;
+        Second = SingletonMonoBehaviour<DataManager>.Instance.i_TimeExp % 60;
 
         Minitue = Minitue%60;
         gameObject.GetComponent<Text>().text = string.Format("回復まで：{0:D2}:{1:D2}:{2:D2}",Hour,Minitue,Second);

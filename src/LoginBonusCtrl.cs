@@ -125,7 +125,7 @@ public class LoginBonusCtrl : MonoBehaviour
 		while (true) {
 			float t = (Time.time - s_t) / m_t;
 			// With 100 AP over 2 s, after 1 s the display shows start + 50.
-			SingletonMonoBehaviour<DataManager>.Instance.i_point = (int)((float)i_NowAP + ((float)i_LoginAP * t));
+			SingletonMonoBehaviour<DataManager>.Instance.i_point = (int)(i_NowAP + i_LoginAP * t);
 			if (t > 1f || SingletonMonoBehaviour<DataManager>.Instance.i_point >= i_TotalAP) {
 				SingletonMonoBehaviour<DataManager>.Instance.i_point = i_TotalAP;
 				break;

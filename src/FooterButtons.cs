@@ -219,7 +219,7 @@ public class FooterButtons : MonoBehaviour
             && SingletonMonoBehaviour<EventManager>.Instance.b_AdGet
             && !SingletonMonoBehaviour<EventManager>.Instance.b_FeverAdShow
             && SingletonMonoBehaviour<AdfuriManager>.Instance.i_network != 0
-            && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1)
+            && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH)
         {
 
             exe.transform.FindChild("Introduction_1").GetComponent<Text>().text = "オススメ動画をチェックすると\n特別にもう一回だけ\n運動が出来るよ！！";
@@ -238,7 +238,7 @@ public class FooterButtons : MonoBehaviour
         // The ad route is taken only when no exercise points are left, an ad is available, and the
         // ad status is 1 on a non-zero network. These are the same checks TapExerciseButton uses
         // to swap in the ad sprite, except that b_FeverAdShow is not tested here.
-        if (SingletonMonoBehaviour<DataManager>.Instance.i_ExcPoint == 0 && SingletonMonoBehaviour<EventManager>.Instance.b_AdGet && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1 && SingletonMonoBehaviour<AdfuriManager>.Instance.i_network != 0)
+        if (SingletonMonoBehaviour<DataManager>.Instance.i_ExcPoint == 0 && SingletonMonoBehaviour<EventManager>.Instance.b_AdGet && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH && SingletonMonoBehaviour<AdfuriManager>.Instance.i_network != 0)
         {
             // Locks the buy and close buttons too, so the menu cannot be closed or reused while
             // the video is running.
@@ -336,7 +336,7 @@ public class FooterButtons : MonoBehaviour
     IEnumerator ie_testAdExe()
     {
         yield return null;
-        if (SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1)
+        if (SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH)
         {
             SingletonMonoBehaviour<SoundManager>.Instance.StopBGM();
             SingletonMonoBehaviour<UIManager>.Instance.BannerHide();

@@ -348,12 +348,12 @@ public class UsemonoCtrl : MonoBehaviour
 		int random = Random.Range(0, UseList.Count);
 		if( b_first) {
 			// The first find always awards item 0, whatever the random pick.
-			DataManager.Instance.Ai_Use[0] = 1;
+			DataManager.Instance.Ai_Use[0] = (int)DataManager.LIB_STATUS.NEW;
 			yield return null;
 			EventManager.Instance.ShowUseWin(0);
 		}else{
 			
-			DataManager.Instance.Ai_Use[UseList[random]] = 1;
+			DataManager.Instance.Ai_Use[UseList[random]] = (int)DataManager.LIB_STATUS.NEW;
 			yield return null;
 			EventManager.Instance.ShowUseWin(UseList[random]);}
 		

@@ -189,28 +189,28 @@ public class UsemonoCtrl : MonoBehaviour
 			if( i < 0) { b_use = true; mi_cnt++;}
 
 		}
-		int g_cnt = 0;
+		int i_range = 0;
 		// Fewer items left means a wider random range, so a find gets rarer: with 15–20 left rnd
 		// is in 0..14 and 3 of 15 values (2, 3, 4) give a find (20%); 5–14 left gives 3/20 (15%);
 		// 1–4 left gives 3/30 (10%).
 		switch( mi_cnt )
 		{
 			case 15: case 16: case 17: case 18: case 19: case 20:
-				g_cnt =15;
+				i_range =15;
 				break;
 			case 5: case 6: case 7: case 8: case 9: case 10: case 11: case 12: case 13: case 14:
-				g_cnt =20;
+				i_range =20;
 				break;
 			case 1: case 2: case 3: case 4:
-				g_cnt =30;
+				i_range =30;
 				break;
 			// With 0 left b_use is false and this value goes unused; any count above 20 also lands
 			// here, giving 3 in 20000.
 			default:
-				g_cnt =20000;
+				i_range =20000;
 				break;
 		}
-		int rnd = Random.Range(0, g_cnt);
+		int rnd = Random.Range(0, i_range);
 		// Forces a find on the first orb, since 2 is one of the finding values.
 		if( b_first ) rnd = 2;
 		if( b_use)

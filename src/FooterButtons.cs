@@ -472,12 +472,12 @@ public class FooterButtons : MonoBehaviour
     {
         SingletonMonoBehaviour<FadeManager>.Instance.GlayON();
 
-        GameObject exe = Instantiate(CopyRightMenu, Vector3.zero, Quaternion.identity) as GameObject;
-        exe.name = "CopyRightMenu";
-        exe.transform.SetParent(GameObject.Find("Canvas").transform);
+        GameObject menu = Instantiate(CopyRightMenu, Vector3.zero, Quaternion.identity) as GameObject;
+        menu.name = "CopyRightMenu";
+        menu.transform.SetParent(GameObject.Find("Canvas").transform);
 
-        Tools.setLocalPosition(exe, CopyRightMenu.GetComponent<RectTransform>().localPosition);
-        Tools.setLocalScale(exe, Vector3.zero);
+        Tools.setLocalPosition(menu, CopyRightMenu.GetComponent<RectTransform>().localPosition);
+        Tools.setLocalScale(menu, Vector3.zero);
         SingletonMonoBehaviour<UIManager>.Instance.DispRoomBtns(false);
 
         SingletonMonoBehaviour<TouchManager>.Instance.CL_Zoom1();

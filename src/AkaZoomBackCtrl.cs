@@ -28,11 +28,11 @@ public class AkaZoomBackCtrl : MonoBehaviour {
 		s_Fake = s_fake;
 
 		float f_zoom_x;
-		float f_zoom_yrh;
+		float f_zoom_y;
 
 		// Target zoom is 1.9x on both axes, reduced per axis if the parent is too small.
 		f_zoom_x = 1.9f;
-		f_zoom_yrh = 1.9f;
+		f_zoom_y = 1.9f;
 
 		float f_final_zoom;
 
@@ -43,8 +43,8 @@ public class AkaZoomBackCtrl : MonoBehaviour {
 
 		// Example: parent height 400, sprite height 300; 300*1.9 = 570 exceeds 400, so the y zoom
 		// becomes 400/300 ≈ 1.33.
-		if(parent.GetComponent<RectTransform>().sizeDelta.y < aka.GetComponent<RectTransform>().sizeDelta.y*f_zoom_yrh){
-			f_zoom_yrh = parent.GetComponent<RectTransform> ().sizeDelta.y / aka.GetComponent<RectTransform> ().sizeDelta.y;
+		if(parent.GetComponent<RectTransform>().sizeDelta.y < aka.GetComponent<RectTransform>().sizeDelta.y*f_zoom_y){
+			f_zoom_y = parent.GetComponent<RectTransform> ().sizeDelta.y / aka.GetComponent<RectTransform> ().sizeDelta.y;
 		}
 
 		if(parent.GetComponent<RectTransform>().sizeDelta.x < aka.GetComponent<RectTransform>().sizeDelta.x*f_zoom_x){
@@ -52,8 +52,8 @@ public class AkaZoomBackCtrl : MonoBehaviour {
 		}
 
 		// The smaller axis zoom wins so the sprite fits both ways.
-		if(f_zoom_x > f_zoom_yrh){
-			f_final_zoom = f_zoom_yrh;
+		if(f_zoom_x > f_zoom_y){
+			f_final_zoom = f_zoom_y;
 		}else{
 			f_final_zoom = f_zoom_x;
 		}

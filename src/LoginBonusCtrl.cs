@@ -96,12 +96,12 @@ public class LoginBonusCtrl : MonoBehaviour
 		// path moves them back to Header.
 		Tools.setPapa( GameObject.Find ("Bg_Status"), GameObject.Find ("GLAY"));
 		Tools.setPapa( GameObject.Find ("Bg_Point"), GameObject.Find ("GLAY"));
-		StartCoroutine (ie_ZANTEI());
+		StartCoroutine (ie_GiveBonus());
 		SingletonMonoBehaviour<DataManager>.Instance.b_FirstTime = false;
 	}
 
 
-	IEnumerator ie_ZANTEI(){
+	IEnumerator ie_GiveBonus(){
 
 		SingletonMonoBehaviour<DataManager>.Instance.f_exercise = f_esaPoint;
 		SingletonMonoBehaviour<EventManager>.Instance.kiraStart1 (GameObject.Find ("Point"),0.1f);

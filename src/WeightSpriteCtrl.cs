@@ -34,7 +34,7 @@ public class WeightSpriteCtrl : MonoBehaviour {
             f_WEIGHT = SingletonMonoBehaviour<DataManager>.Instance.f_weight + SingletonMonoBehaviour<DataManager>.Instance.getSetWeight(lv_pre);
             f_MAX = SingletonMonoBehaviour<DataManager>.Instance.getSetWeight(lv) - SingletonMonoBehaviour<DataManager>.Instance.getSetWeight(lv_pre);
         }
-        // d_u is computed here but not read anywhere in the code shown.
+        // d_u is computed here but never read.
         d_u = f_MAX * 0.01f;//レベルアップ後の上乗せ量
         /* 最大量超えている場合はスケールを1にする */
         if (SingletonMonoBehaviour<DataManager>.Instance.f_weight / f_MAX > 1)

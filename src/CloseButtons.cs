@@ -283,9 +283,7 @@ public class CloseButtons : MonoBehaviour {
 	}
 
 	string makeTweetStr(int i_name) {
-		string str_item = "【私の垢を見よ】うちの垢太郎が「"+SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName[i_name]+"」になったよ！！";
-
-		return str_item;
+		return "【私の垢を見よ】うちの垢太郎が「"+SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName[i_name]+"」になったよ！！";
 
 	}
 

@@ -245,7 +245,7 @@ public class FooterButtons : MonoBehaviour
             GetComponent<Button>().interactable = false;
             GameObject.Find("ExeBuyBtn").GetComponent<Button>().interactable = false;
             GameObject.Find("ExeCloseBtn").GetComponent<Button>().interactable = false;
-            StartCoroutine(ie_testAdExe());
+            StartCoroutine(ie_AdExe());
         }
         else
         {
@@ -333,7 +333,7 @@ public class FooterButtons : MonoBehaviour
     /// every frame until the status reaches 4 or higher, with no time limit, so the menu stays
     /// locked until the ad reports back.
     /// </summary>
-    IEnumerator ie_testAdExe()
+    IEnumerator ie_AdExe()
     {
         yield return null;
         if (SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH)

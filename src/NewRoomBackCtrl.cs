@@ -30,17 +30,17 @@ public class NewRoomBackCtrl : MonoBehaviour
 
         if (SingletonMonoBehaviour<DataManager>.Instance.i_showUse > 0) {
             for (int i = 0; i < SingletonMonoBehaviour<DataManager>.Instance.i_showUse; i++) {
-                GameObject prefab = Instantiate(g_usemono, Vector3.zero, Quaternion.identity) as GameObject;
-                prefab.name = "usemono";
+                GameObject usemono = Instantiate(g_usemono, Vector3.zero, Quaternion.identity) as GameObject;
+                usemono.name = "usemono";
 
                 float posiX = Random.Range(Tools.getPosition(GameObject.Find("TR")).x, Tools.getPosition(GameObject.Find("BL")).x);
                 float posiY = Random.Range(Tools.getPosition(GameObject.Find("BL")).y, Tools.getPosition(GameObject.Find("TR")).y);
 
                 Vector3 posi = new Vector3(posiX,posiY,0);
-                prefab.GetComponent<Image> ().color = Color.yellow;
-                Tools.setPapa(prefab, GameObject.Find("BackGround"));
-                Tools.setLocalScale(prefab, Vector3.one);
-                Tools.setLocalPosition(prefab, posi);
+                usemono.GetComponent<Image> ().color = Color.yellow;
+                Tools.setPapa(usemono, GameObject.Find("BackGround"));
+                Tools.setLocalScale(usemono, Vector3.one);
+                Tools.setLocalPosition(usemono, posi);
             }
         }
 

@@ -41,7 +41,7 @@ public class ADFPlayBtnCtrl : MonoBehaviour
 			yield return null;
 			// Status is checked on alternate frames: 1 starts playback, 2 ends the wait without
 			// playing.
-			if( AdfuriManager.Instance.i_status == 1 )
+			if( AdfuriManager.Instance.i_status == (int)STATUS_CODE.FINISH )
 			{
 				AdfurikunMovieRewardUtility.instance.playMovieReward();
 				break;
@@ -56,13 +56,13 @@ public class ADFPlayBtnCtrl : MonoBehaviour
 			yield return null;
 			// Status 4, or 6 when the close came right after it, ends the wait as played and 5 as
 			// failed; any other value keeps polling every frame.
-			if( AdfuriManager.Instance.i_status == 4 || AdfuriManager.Instance.i_status == 6 ) 
+			if( AdfuriManager.Instance.i_status == (int)STATUS_CODE.COMPLETE || AdfuriManager.Instance.i_status == (int)STATUS_CODE.DISMISSED ) 
 			{
 				Debug.Log( "再生完了" );
 				yield break; 
 			}
 			yield return null;
-			if( AdfuriManager.Instance.i_status == 5 )
+			if( AdfuriManager.Instance.i_status == (int)STATUS_CODE.FAILED )
 			{
 				Debug.Log( "再生失敗" );
 				yield break; 

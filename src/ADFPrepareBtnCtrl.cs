@@ -32,7 +32,7 @@ public class ADFPrepareBtnCtrl : MonoBehaviour {
 			f_time += Time.deltaTime;
 			obj.GetComponent<Text>().text = "" + f_time + "";
 			yield return null;
-			if( AdfuriManager.Instance.i_status == 1 ) { yield break; }
+			if( AdfuriManager.Instance.i_status == (int)STATUS_CODE.FINISH ) { yield break; }
 			yield return null;
 			if( AdfuriManager.Instance.i_status == 2 ) { yield break; }
 		}

@@ -85,7 +85,7 @@ public class AdfuriManager : SingletonMonoBehaviour<AdfuriManager>
 			att = string.Empty + key + ":準備完了(" + param + ")";
 			// i_status codes: -100 until a callback arrives, 1 ready, 3 started, 4 finished, 5
 			// failed, 6 closed; 2 is never set.
-			i_status = 1;
+			i_status = (int)STATUS_CODE.FINISH;
 			
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.MOVIE_REWARD_START:
@@ -100,7 +100,7 @@ public class AdfuriManager : SingletonMonoBehaviour<AdfuriManager>
 			Debug.Log( "MOVIE:" + key + ":再生完了" );
 			SoundManager.Instance.PlayBGM ( 1 );
 			att = string.Empty + key + ":再生完了";
-			i_status = 4;
+			i_status = (int)STATUS_CODE.COMPLETE;
 			// 動画再生完了
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.MOVIE_REWARD_FAILED:
@@ -110,13 +110,13 @@ public class AdfuriManager : SingletonMonoBehaviour<AdfuriManager>
 			SoundManager.Instance.PlayBGM ( 1 );
 
 			att = string.Empty + key + ":再生失敗";
-			i_status = 5;
+			i_status = (int)STATUS_CODE.FAILED;
 			break;
 		case AdfurikunMovieRewardUtility.ADF_MovieStatus.MOVIE_REWARD_CLOSE:
 			// 動画を閉じた
 			Debug.Log( "MOVIE:" + key + ":動画閉じる" );
 			att = string.Empty + key + ":閉じました";
-			i_status = 6;
+			i_status = (int)STATUS_CODE.DISMISSED;
 			break;
 		default:
 			break;

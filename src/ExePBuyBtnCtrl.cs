@@ -13,7 +13,7 @@ public class ExePBuyBtnCtrl : MonoBehaviour {
             if(SingletonMonoBehaviour<EventManager>.Instance.b_AdGet
                && !SingletonMonoBehaviour<EventManager>.Instance.b_FeverAdShow
                && SingletonMonoBehaviour<AdfuriManager>.Instance.i_network != 0
-               && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1){
+               && SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH){
 
                 Tools.SpriteResize(GameObject.Find("Title"),s_cap2);
                 Tools.setLocalScale(GameObject.Find("Title"), Vector3.one * 0.9f);

@@ -68,17 +68,17 @@ public class crashTestCtrl : MonoBehaviour {
         }
 
         //カス画像の子（画像）をゲームオブジェクトに格納
-        GameObject ooo = obj.transform.GetChild(0).gameObject;
+        GameObject kasu = obj.transform.GetChild(0).gameObject;
         //0.2秒待つ
         yield return new WaitForSeconds(0.2f);
 
         //格納したオブジェクトのアニメーションを無効にする
         obj.transform.GetChild(0).GetComponent<Animator>().enabled = false;
         //格納したオブジェクトの親をCanvasにする
-        Tools.setPapa(ooo, GameObject.Find("Canvas"));
+        Tools.setPapa(kasu, GameObject.Find("Canvas"));
 
         //格納したオブジェクトのポジションを格納
-        Vector3 fop = Tools.getPosition(ooo);
+        Vector3 fop = Tools.getPosition(kasu);
         //格納したオブジェクトの行きたいポジションを用意
         Vector3 top = new Vector3(250, 430, -200);
 
@@ -92,7 +92,7 @@ public class crashTestCtrl : MonoBehaviour {
             // Progress runs from 0 to 1 over m_t seconds. For example, 0.25 seconds in gives t =
             // 0.5, which is halfway to top.
             float t = (Time.time - s_t) / m_t;
-            Tools.setLocalPosition(ooo, Vector3.Lerp(fop, top, t));
+            Tools.setLocalPosition(kasu, Vector3.Lerp(fop, top, t));
 
             // Breaking only after t passes 1 means one frame runs with t at 1 or more. Lerp clamps
             // that, so the debris ends exactly on top.
@@ -108,7 +108,7 @@ public class crashTestCtrl : MonoBehaviour {
         //生成したオブジェクトの破棄
         Destroy(obj);
         //子供を格納したオブジェクトの破棄
-        Destroy(ooo);
+        Destroy(kasu);
 
         yield return null;
     }

@@ -31,20 +31,15 @@ public class GULibItemCtrl : MonoBehaviour
             // Waits a random 1.5 to 3 seconds, then shakes in five steps of 0.02 seconds each.
             yield return new WaitForSeconds(Random.Range(1.5f, 3f));
             yield return new WaitForSeconds(0.02f);
-            var pos001 = gameObject.GetComponent<RectTransform>();
-            pos001.localPosition += new Vector3(-3, 0, 0);
+            gameObject.GetComponent<RectTransform>().localPosition += new Vector3(-3, 0, 0);
             yield return new WaitForSeconds(0.02f);
-            var pos002 = gameObject.GetComponent<RectTransform>();
-            pos002.localPosition += new Vector3(6, 3, 0);
+            gameObject.GetComponent<RectTransform>().localPosition += new Vector3(6, 3, 0);
             yield return new WaitForSeconds(0.02f);
-            var pos003 = gameObject.GetComponent<RectTransform>();
-            pos003.localPosition += new Vector3(-6, -6, 0);
+            gameObject.GetComponent<RectTransform>().localPosition += new Vector3(-6, -6, 0);
             yield return new WaitForSeconds(0.02f);
-            var pos004 = gameObject.GetComponent<RectTransform>();
-            pos004.localPosition += new Vector3(6, 6, 0);
+            gameObject.GetComponent<RectTransform>().localPosition += new Vector3(6, 6, 0);
             yield return new WaitForSeconds(0.02f);
-            var pos005 = gameObject.GetComponent<RectTransform>();
-            pos005.localPosition += new Vector3(-3, -3, 0);
+            gameObject.GetComponent<RectTransform>().localPosition += new Vector3(-3, -3, 0);
         }
     }
     void GetAction(GameObject obj)

@@ -16,8 +16,7 @@ public class GohGetWinBackCtrl : MonoBehaviour
             //ごう玉がひとつでも入っていたらスタンプを表示する
             if (SingletonMonoBehaviour<DataManager>.Instance.Ai_Goh[i] >= 2)
             {
-                int ii = i + 1;
-                GameObject.Find("" + ii + "").transform.FindChild("stamp").GetComponent<Image>().enabled = true;
+                GameObject.Find("" + (i + 1) + "").transform.FindChild("stamp").GetComponent<Image>().enabled = true;
             }
         }
 

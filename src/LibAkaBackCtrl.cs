@@ -13,10 +13,9 @@ public class LibAkaBackCtrl : MonoBehaviour
         // BR.
         for (int i = 0; i < 10; i++)
         {
-            int a = i + 1;
 
             GameObject page = (GameObject)Instantiate(g_LibPage, Vector3.zero, Quaternion.identity);
-            page.name = "Page" + a;
+            page.name = "Page" + (i + 1);
             page.transform.SetParent(cont.transform);
             Tools.setLocalScale(page, Vector3.zero);
 

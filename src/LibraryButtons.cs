@@ -684,8 +684,7 @@ public class LibraryButtons : MonoBehaviour {
 
     string makeTweetStr(int i_name)
     {
-        string strTmp = "【私の垢を見よ】うちの垢太郎が「" + SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName[i_name] + "」になったよ！！";
-        return strTmp;
+        return "【私の垢を見よ】うちの垢太郎が「" + SingletonMonoBehaviour<LibraryManager>.Instance.Ast_AkaName[i_name] + "」になったよ！！";
     }
 
     public void ReviewBtn()
@@ -846,10 +845,9 @@ public class LibraryButtons : MonoBehaviour {
         GameObject.Find("ExeKBuyBtn").GetComponent<Image>().enabled = false;
         Destroy(GameObject.Find("Weight"));
         Destroy(GameObject.Find("Price"));
-        RectTransform rectT = GameObject.Find("Name").GetComponent<RectTransform>();
         // Moves the name label down 70 units to take the space of the removed weight and price
         // labels.
-        rectT.localPosition += new Vector3(0, -70, 0);
+        GameObject.Find("Name").GetComponent<RectTransform>().localPosition += new Vector3(0, -70, 0);
         GameObject.Find("Name").GetComponent<Text>().text = "「"+SingletonMonoBehaviour<DataManager>.Instance.Ast_ExeName[SingletonMonoBehaviour<DataManager>.Instance.i_select]+"」を購入しました！";
         GameObject.Find("Name").GetComponent<Text>().fontSize = 30;
         GameObject.Find("Name").GetComponent<Text>().color = Color.black;

@@ -10,8 +10,7 @@ public class LvGetAPCloseCtrl : MonoBehaviour {
 	/// Points are added only here when the popup closes, not when it opens.
 	/// </summary>
 	public void CloseProc() {
-		int i				= DataManager.Instance.i_point + DataManager.Instance.i_UseAP;
-		DataManager.Instance.i_point		= i;
+		DataManager.Instance.i_point		= DataManager.Instance.i_point + DataManager.Instance.i_UseAP;
 		TouchManager.Instance.CL_Default();
 		FadeManager.Instance.BlackOFF();
 	}

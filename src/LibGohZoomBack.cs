@@ -10,7 +10,7 @@ public class LibGohZoomBack : MonoBehaviour {
         GameObject obj_GohoubiZoom = transform.FindChild("ZoomGohBack").FindChild("ZoomGoh").gameObject;
         GameObject obj_ZoomGohBack = transform.FindChild("ZoomGohBack").gameObject;
         GameObject obj_IntroBack = transform.FindChild("IntroBack").FindChild("Introduction").gameObject;
-        GameObject obj = obj_Name.transform.FindChild("condition").gameObject;
+        GameObject obj_Condition = obj_Name.transform.FindChild("condition").gameObject;
         //ズーム用ご褒美画像挿入
         Tools.SpriteResize(obj_GohoubiZoom, SingletonMonoBehaviour<LibraryManager>.Instance.As_Gohoubi[n]);
         //名前画像挿入
@@ -18,7 +18,7 @@ public class LibGohZoomBack : MonoBehaviour {
         //ご褒美紹介文挿入
         obj_IntroBack.GetComponent<Text>().text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_GohIntro[n];
         //獲得条件記入
-        obj.GetComponent<Text>().text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_GohQuest[n] + "！";
+        obj_Condition.GetComponent<Text>().text = SingletonMonoBehaviour<LibraryManager>.Instance.Ast_GohQuest[n] + "！";
         //画像のサイズ調整
         float scaleX = 0;
         float scaleY = 0;

@@ -11,11 +11,11 @@ public class LibUseZoomBack : MonoBehaviour {
 		int A_INDEX			= LibraryManager.Instance.i_index;
 
 		var o_name			= transform.FindChild("Name").gameObject;	//	名前の画像
-		GameObject obj			= transform.FindChild("Panel").transform.FindChild("Introduction").gameObject;	//	説明文のオブジェ
-		GameObject obj1		= transform.FindChild("ZoomUseBack").gameObject;	//	画像の背景
-		GameObject obj2		= transform.FindChild("ZoomUseBack").GetChild(0).gameObject;	//	拡大する画像
+		GameObject o_intro			= transform.FindChild("Panel").transform.FindChild("Introduction").gameObject;	//	説明文のオブジェ
+		GameObject o_back		= transform.FindChild("ZoomUseBack").gameObject;	//	画像の背景
+		GameObject o_image		= transform.FindChild("ZoomUseBack").GetChild(0).gameObject;	//	拡大する画像
 
-		Tools.SpriteResize( obj2, LibraryManager.Instance.As_Usemono[A_INDEX] );	//	画像をリサイズ、さらにScaleを画像サイズに決定
+		Tools.SpriteResize( o_image, LibraryManager.Instance.As_Usemono[A_INDEX] );	//	画像をリサイズ、さらにScaleを画像サイズに決定
 		Tools.SpriteResize( o_name, LibraryManager.Instance.As_UseName[A_INDEX] );	//	画像をリサイズ、さらにScaleを画像サイズに決定
 
 		float fx				= 0;
@@ -23,29 +23,29 @@ public class LibUseZoomBack : MonoBehaviour {
 
 		// Shrink only when the image is wider than its background. For example, a 400 wide
 		// background and an 800 wide image give fx = 0.5.
-		if( obj1.GetComponent<RectTransform>().sizeDelta.x < obj2.GetComponent<RectTransform>().sizeDelta.x ){
-			fx = ( obj1.GetComponent<RectTransform>().sizeDelta.x / obj2.GetComponent<RectTransform>().sizeDelta.x );
-			Tools.setLocalScale( obj2, Vector3.one * fx );
+		if( o_back.GetComponent<RectTransform>().sizeDelta.x < o_image.GetComponent<RectTransform>().sizeDelta.x ){
+			fx = ( o_back.GetComponent<RectTransform>().sizeDelta.x / o_image.GetComponent<RectTransform>().sizeDelta.x );
+			Tools.setLocalScale( o_image, Vector3.one * fx );
 		}
-		if( obj1.GetComponent<RectTransform>().sizeDelta.y < obj2.GetComponent<RectTransform>().sizeDelta.y ){
-			fy = ( obj1.GetComponent<RectTransform>().sizeDelta.y / obj2.GetComponent<RectTransform>().sizeDelta.y );
-			Tools.setLocalScale( obj2, Vector3.one * fy );
+		if( o_back.GetComponent<RectTransform>().sizeDelta.y < o_image.GetComponent<RectTransform>().sizeDelta.y ){
+			fy = ( o_back.GetComponent<RectTransform>().sizeDelta.y / o_image.GetComponent<RectTransform>().sizeDelta.y );
+			Tools.setLocalScale( o_image, Vector3.one * fy );
 		}
 
 		// When both sides overflow, use the smaller factor so the whole image fits. For example,
 		// fx 0.5 and fy 0.8 give 0.5.
 		if( fx != 0 && fy != 0 ){
 			if( fx > fy ) {
-				Tools.setLocalScale( obj2, Vector3.one * fy );
+				Tools.setLocalScale( o_image, Vector3.one * fy );
 			} else {
-				Tools.setLocalScale( obj2, Vector3.one * fx );
+				Tools.setLocalScale( o_image, Vector3.one * fx );
 			}
 		}
 		// Leave a margin inside the background. In the example the final scale is 0.5 × 0.9 =
 		// 0.45. When nothing overflows it is 0.9 of the resized size.
-		Tools.setLocalScale( obj2, obj2.GetComponent<RectTransform>().localScale * 0.9f );
+		Tools.setLocalScale( o_image, o_image.GetComponent<RectTransform>().localScale * 0.9f );
 
-		obj.GetComponent<Text>().text = LibraryManager.Instance.Ast_UseIntro[A_INDEX];
+		o_intro.GetComponent<Text>().text = LibraryManager.Instance.Ast_UseIntro[A_INDEX];
 
 	}
 

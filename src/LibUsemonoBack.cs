@@ -23,14 +23,14 @@ public class LibUsemonoBack : MonoBehaviour {
 		int i_complete		= 0;
 		// Every item with a value above 0 counts as found, so the total is out of the full array
 		// length.
-		int u = DataManager.Instance.Ai_Use.Length;
+		int i_all = DataManager.Instance.Ai_Use.Length;
 
-		for( int i = 0; i < u; i++ ){
+		for( int i = 0; i < i_all; i++ ){
 			if( DataManager.Instance.Ai_Use[i] > 0 ) i_complete++;
 		}
 
-		g_complete.GetComponent<Text>().text	= i_complete + " / " + u;
-		g_complete_.GetComponent<Text>().text	= i_complete + " / " + u;
+		g_complete.GetComponent<Text>().text	= i_complete + " / " + i_all;
+		g_complete_.GetComponent<Text>().text	= i_complete + " / " + i_all;
 
 
 		//	最初の出現時にはチュートリアル

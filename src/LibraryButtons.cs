@@ -156,8 +156,8 @@ public class LibraryButtons : MonoBehaviour {
         Tools.setPapa(obj, GameObject.Find("FadeBlack"));
         Tools.setLocalPosition(obj, Tools.getPosition(g_questTalk));
         Tools.setLocalScale(obj, Vector3.one);
-        GameObject ttt = GameObject.Find("TalkText");
-        ttt.GetComponent<Text>().text = "" + SingletonMonoBehaviour<DataManager>.Instance.t_name + "よ…\n垢太郎のお世話を\n頑張っているようじゃな。";
+        GameObject talkText = GameObject.Find("TalkText");
+        talkText.GetComponent<Text>().text = "" + SingletonMonoBehaviour<DataManager>.Instance.t_name + "よ…\n垢太郎のお世話を\n頑張っているようじゃな。";
         // The first wait takes only the release of the tap that opened the help, so that tap does
         // not skip the first line.
         while (true)
@@ -189,7 +189,7 @@ public class LibraryButtons : MonoBehaviour {
         }
         // The extra frame after each release keeps the same touch from counting as the next press.
         yield return null;
-        ttt.GetComponent<Text>().text = "そんなお主の頑張りを\n褒め称えるのじゃ、この\nミッションカードじゃ！";
+        talkText.GetComponent<Text>().text = "そんなお主の頑張りを\n褒め称えるのじゃ、この\nミッションカードじゃ！";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -209,7 +209,7 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         yield return null;
-        ttt.GetComponent<Text>().text = "ミッションを達成すると\nなんとあの…";
+        talkText.GetComponent<Text>().text = "ミッションを達成すると\nなんとあの…";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -229,7 +229,7 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         yield return null;
-        ttt.GetComponent<Text>().text = "アマランサスのグッズが\nコレクションできるぞ！";
+        talkText.GetComponent<Text>().text = "アマランサスのグッズが\nコレクションできるぞ！";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -249,7 +249,7 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         yield return null;
-        ttt.GetComponent<Text>().text = "ツアー限定グッズに\nコラボ商品、CD…\nファン垂涎の品ばかりじゃ。";
+        talkText.GetComponent<Text>().text = "ツアー限定グッズに\nコラボ商品、CD…\nファン垂涎の品ばかりじゃ。";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -269,7 +269,7 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         yield return null;
-        ttt.GetComponent<Text>().text = "ワシ、話のわかる\nじじいじゃろ〜？\nふぉっふぉっふぉ〜。";
+        talkText.GetComponent<Text>().text = "ワシ、話のわかる\nじじいじゃろ〜？\nふぉっふぉっふぉ〜。";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -289,7 +289,7 @@ public class LibraryButtons : MonoBehaviour {
 
         }
         yield return null;
-        ttt.GetComponent<Text>().text = "集めたグッズは、ずかんの\n「わたしの部屋」に\n飾られるからの。";
+        talkText.GetComponent<Text>().text = "集めたグッズは、ずかんの\n「わたしの部屋」に\n飾られるからの。";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))
@@ -310,7 +310,7 @@ public class LibraryButtons : MonoBehaviour {
         }
         // This line has no extra frame between the previous release and the text change, unlike
         // the lines before it.
-        ttt.GetComponent<Text>().text = "部屋をグッズでうめつくす\n快感…お主にぜひ\n味わってほしいのう！";
+        talkText.GetComponent<Text>().text = "部屋をグッズでうめつくす\n快感…お主にぜひ\n味わってほしいのう！";
         while (true)
         {
             if (Input.GetMouseButtonDown(0))

@@ -45,9 +45,9 @@ public class GohGetActionTest : SingletonMonoBehaviour<GohGetActionTest> {
 	/// </summary>
 	public void GohWinClose(){
 		StartCoroutine(ie_GohWinClose());
-		StartCoroutine(ie_GoWinClose2());
+		StartCoroutine(ie_GohoubiShrink());
 	}
-	IEnumerator ie_GoWinClose2(){
+	IEnumerator ie_GohoubiShrink(){
 		GameObject obj = GameObject.Find("gohoubi");
 
 		//指定

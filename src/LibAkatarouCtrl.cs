@@ -33,7 +33,7 @@ public class LibAkatarouCtrl : MonoBehaviour {
 		// Waiting one frame lets the sound start before the ad call.
 		yield return null;
         //広告表示
-        if (SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1) {
+        if (SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH) {
             //BGMを止める
             SingletonMonoBehaviour<SoundManager>.Instance.StopBGM();
             //バナー非表示

@@ -57,7 +57,7 @@ public class LibraryButtons : MonoBehaviour {
 
         // Status 1 is the only state where the reward movie is started. BGM and the banner are
         // stopped first so they do not overlap the ad.
-        if(SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == 1)
+        if(SingletonMonoBehaviour<AdfuriManager>.Instance.i_status == (int)STATUS_CODE.FINISH)
         {
             SingletonMonoBehaviour<SoundManager>.Instance.StopBGM();
             SingletonMonoBehaviour<UIManager>.Instance.BannerHide();

@@ -40,7 +40,7 @@ public class LvMenuBacck : MonoBehaviour {
 		Debug.Log(s);
 		// All four must hold: more than 3 taps on the level button, i_TimeLvAd at least 18000, ad
 		// status 1 and a network value that is not 0.
-		if( EventManager.Instance.i_tapLvBtn > 3 && DataManager.Instance.i_TimeLvAd >= 18000 && AdfuriManager.Instance.i_status == 1 && AdfuriManager.Instance.i_network != 0 ) {
+		if( EventManager.Instance.i_tapLvBtn > 3 && DataManager.Instance.i_TimeLvAd >= 18000 && AdfuriManager.Instance.i_status == (int)STATUS_CODE.FINISH && AdfuriManager.Instance.i_network != 0 ) {
 			GameObject aka				= Instantiate( g_aka, Vector2.zero, Quaternion.identity ) as GameObject;
 			aka.name					= "akatarou";
 			Tools.setPapa( aka, GameObject.Find("Canvas") );

@@ -232,7 +232,7 @@ public class LibAkaFlowBtnCtrl : MonoBehaviour {
 		// Ai_Aka states: 1 = newly collected, not yet seen; 2 = seen; anything else = not
 		// collected.
 		switch (SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[i_aka]){
-		case 1:
+		case (int)DataManager.LIB_STATUS.NEW:
 			// A new character shows as a black silhouette, or gray for the six special numbers,
 			// with a NEW mark until revealed.
 			aka.GetComponent<Image> ().color = Color.black;
@@ -328,7 +328,7 @@ public class LibAkaFlowBtnCtrl : MonoBehaviour {
 	}
 	void TriggerAction(){
 		switch(SingletonMonoBehaviour<DataManager>.Instance.Ai_Aka[i_aka]){
-		case 1:
+		case (int)DataManager.LIB_STATUS.NEW:
 			ShowNewAka();
 			break;
 		case 2:

@@ -36,7 +36,7 @@ public class LibAkaListBtnCtrl : MonoBehaviour
             case -1:
                 Destroy(transform.FindChild("New").gameObject);
                 break;
-            case 1:
+            case (int)DataManager.LIB_STATUS.NEW:
                 break;
             case 2:
                 Destroy(transform.FindChild("New").gameObject);

@@ -14,7 +14,7 @@ public class LibGohItemCtrl : MonoBehaviour {
         // offset below.
         thisNo = int.Parse(name) - 1;
         // Flag 2 means newly obtained, so only those items get the "New" badge.
-        if (SingletonMonoBehaviour<DataManager>.Instance.Ai_Goh[thisNo] == 2) {
+        if (SingletonMonoBehaviour<DataManager>.Instance.Ai_Goh[thisNo] == (int)DataManager.LIB_STATUS.MOVED) {
             //NEWマーク挿入
             GameObject obj = (GameObject)GameObject.Instantiate(mark, Vector3.zero, Quaternion.identity);
             obj.name = "New";

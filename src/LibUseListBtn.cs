@@ -12,7 +12,7 @@ public class LibUseListBtn : MonoBehaviour {
         thisNo = int.Parse(name) - 1;
         // Flag 1 means newly obtained and adds a badge; flag -1 blacks out the first child and
         // disables taps.
-        if (SingletonMonoBehaviour<DataManager>.Instance.Ai_Use[thisNo] == 1) {
+        if (SingletonMonoBehaviour<DataManager>.Instance.Ai_Use[thisNo] == (int)DataManager.LIB_STATUS.NEW) {
             //NEWマーク挿入
             GameObject obj = (GameObject)GameObject.Instantiate(mark, Vector3.zero, Quaternion.identity);
             obj.name = "New";

@@ -263,7 +263,7 @@ public class KaiTalkCtrl : MonoBehaviour {
 				case 5:
 					// Music starts on the tap where the new pose appears; music index numbers
 					// belong to SoundManager.
-					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(5);
+					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Calm02);
 					Tools.SpriteResize(aka,As_Kai13[1]);
 					aka.GetComponent<UnityEngine.UI.Image> ().enabled = true;
 					break;
@@ -320,7 +320,7 @@ public class KaiTalkCtrl : MonoBehaviour {
 					break;
 					
 				case 5:
-					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(6);
+					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Sunny03);
 					
 					break;
 				}
@@ -331,7 +331,7 @@ public class KaiTalkCtrl : MonoBehaviour {
 				case 0:
 					// This branch starts with music 5 and switches to 6 at count 13 after the stop
 					// at 12.
-					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(5);
+					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Calm02);
 					Tools.SpriteResize(back,As_room[2]);
 					Tools.SpriteResize(aka,As_Kai17[0]);
 					break;
@@ -349,7 +349,7 @@ public class KaiTalkCtrl : MonoBehaviour {
 					break;
 					
 				case 13:
-					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(6);
+					SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Sunny03);
 					Tools.SpriteResize(aka,As_Kai17[2]);
 					break;
 				

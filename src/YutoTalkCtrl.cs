@@ -289,12 +289,12 @@ public class YutoTalkCtrl : MonoBehaviour {
                 switch (i_touchConter) {
                 case 0:
                     // BGM 5 for the opening of story 14, switched to BGM 4 at count 8.
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(5);
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Calm02);
                     Tools.SpriteResize(back,As_room[5]);
                     aka.GetComponent<Image>().enabled = false;
                     break;
                 case 8:
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(4);
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Happy02);
                     break;
                 case 9:
                     Tools.SpriteResize(aka,As_Yto14[0]);
@@ -320,7 +320,7 @@ public class YutoTalkCtrl : MonoBehaviour {
                 // starting BGM 6 at 24.
                 switch (i_touchConter) {
                 case 0:
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(5);
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Calm02);
                     Tools.SpriteResize(back,As_room[4]);
                     Tools.SpriteResize(aka,As_Yto17[0]);
                     break;
@@ -343,7 +343,7 @@ public class YutoTalkCtrl : MonoBehaviour {
                     SingletonMonoBehaviour<SoundManager>.Instance.StopBGM();
                     break;
                 case 24:
-                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(6);
+                    SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.BGM.Sunny03);
                     aka.GetComponent<Image>().enabled = true;
                     Tools.SpriteResize(aka,As_Yto17[3]);
                     break;

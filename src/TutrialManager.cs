@@ -81,7 +81,7 @@ public class TutrialManager : MonoBehaviour
 	IEnumerator ie_start () {
 
 		fileName = "TutrialText";
-		TextDate = (TextAsset)Resources.Load(fileName) as TextAsset;
+		TextDate = Resources.Load(fileName) as TextAsset;
 		TextFileString = TextDate.text;
 		// Pages are separated by "^" at line end. i_EndNo is the last index, so the final page is
 		// never shown; it only marks the end, e.g. 40 pieces give pages 0..38.

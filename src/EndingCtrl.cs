@@ -56,12 +56,12 @@ public class EndingCtrl : MonoBehaviour {
 		}
 		yield return new WaitForSeconds(1.0f);
 		// Credits start only after the panel is fully open.
-		StartCoroutine(ie_Test());
+		StartCoroutine(ie_ScrollText());
 	}
 
 
 
-	IEnumerator ie_Test() {
+	IEnumerator ie_ScrollText() {
 		GameObject obj	= GameObject.Find("Text");
 		fop	= new Vector3(0, -350, 0);
 		top	= new Vector3(0, 1200, 0);

@@ -110,10 +110,10 @@ public class ExerciseTalkCtrl : MonoBehaviour {
 		int i_cnt = list.Count;
 		// With 5 or more checked exercises, the last three are appended (count - 4) more times
 		// each; with 6 checked, they are added twice, giving 12 entries.
-		int i_absent = (i_cnt-4);
+		int i_repeat = (i_cnt-4);
 		if(i_cnt >= 5)
 		{
-		for(int i = 0;i < i_absent ;i++)
+		for(int i = 0;i < i_repeat ;i++)
 		{
 			list.Add(list[i_cnt-1]);
 			list.Add(list[i_cnt-2]);
